@@ -72,7 +72,7 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager>
 	void Start () {
 		// Config setting 1 switches BGM and trans fully on or off, setting 2 does the same for
 		// both SE sources.
-		if(PlayerDataController.GetInstance().GetConfigData(1))
+		if((bool)PlayerDataController.GetInstance().GetConfigData(1))
 		{
 			AttachBGMSource.volume = 1.0f;
 			AttachTransSource.volume = 1.0f;
@@ -83,7 +83,7 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager>
 			AttachTransSource.volume = 0.0f;
 		}
 		
-		if(PlayerDataController.GetInstance().GetConfigData(2))
+		if((bool)PlayerDataController.GetInstance().GetConfigData(2))
 		{
 			AttachPlayerSESource.volume = 1.0f;
 			AttachSESource.volume = 1.0f;

@@ -7,7 +7,7 @@ public class GameConfig : MonoBehaviour
     void Start()
     {
         // 読み込み
-        if (!(bool)PlayerDataController.GetInstance().GetConfigData(INIFILE_CONFIG_DEF.SPEEDON))
+        if (!(bool)PlayerDataController.GetInstance().GetConfigData(Define.CONFIG_KEY_BATTERY))
         {
             Application.targetFrameRate = 60;
         }
@@ -21,9 +21,9 @@ public class GameConfig : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Read again every frame so a changed setting applies at once; SPEEDON on gives 30 fps,
+        // Read again every frame so a changed setting applies at once; the battery saver on gives 30 fps,
         // off gives 60.
-        if (!(bool)PlayerDataController.GetInstance().GetConfigData(INIFILE_CONFIG_DEF.SPEEDON))
+        if (!(bool)PlayerDataController.GetInstance().GetConfigData(Define.CONFIG_KEY_BATTERY))
         {
             Application.targetFrameRate = 60;
         }
