@@ -95,7 +95,7 @@ static class Program
         if (!t.gameObject.activeSelf) return;
         string line = new string(' ', depth * 2) + t.gameObject.name;
         Text text = t.GetComponent<Text>();
-        if (text != null && !string.IsNullOrEmpty(text.text)) line += " \"" + text.text.Replace("\n", "\\n") + "\"";
+        if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) line += " \"" + text.text.Replace("\n", "\\n") + "\"";
         Image image = t.GetComponent<Image>();
         if (image != null && image.sprite != null) line += " [" + image.sprite.name + "]";
         Button button = t.GetComponent<Button>();

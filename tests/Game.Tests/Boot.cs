@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Boots the game as the start does: the Main view built and the loop run, with PlayerPrefs in a
+/// folder of its own.
+/// </summary>
+static class Boot
+{
+    public static string NewSaveFolder()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        return dir;
+    }
+
+    /// <summary>
+    /// A new boot, keeping the saves of the folder given (a fresh one when none).
+    /// </summary>
+    public static void Start(string saves = null)
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", saves ?? NewSaveFolder());
+        Engine.Reset();
+        Object.Instantiate(Resources.Load("Main")).name = "Main";
+        Frame();
+    }
+
+    public static void Frame()
+    {
+        Engine.Step(1f / 60f);
+        Assert.Empty(Engine.errors);
+    }
+
+    public static void Wait(float seconds)
+    {
+        Engine.Run(seconds);
+        Assert.Empty(Engine.errors);
+    }
+
+    public static T Get<T>(string path)
+    {
+        GameObject go = GameObject.Find(path);
+        Assert.True(go != null, "no active object " + path);
+        return go.GetComponent<T>();
+    }
+
+    public static bool Shown(string path)
+    {
+        return GameObject.Find(path) != null;
+    }
+
+    public static PlayerDataController Player
+    {
+        get { return PlayerDataController.GetInstance(); }
+    }
+}
