@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -8,10 +11,20 @@ using Object = UnityEngine.Object;
 
 /// <summary>
 /// Boots the game as the start does: the Main view built and the loop run, with PlayerPrefs in a
-/// folder of its own.
+/// folder of its own and the web manager pointed at a server stand-in of the tests' own.
 /// </summary>
 static class Boot
 {
+    static readonly Lazy<string> server = new Lazy<string>(() =>
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        GameServer.Start(port);
+        return "http://127.0.0.1:" + port + "/";
+    });
+
     public static string NewSaveFolder()
     {
         string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
@@ -27,6 +40,8 @@ static class Boot
         Environment.SetEnvironmentVariable("GAME_DATA_PATH", saves ?? NewSaveFolder());
         Engine.Reset();
         Object.Instantiate(Resources.Load("Main")).name = "Main";
+        typeof(WebManageController).GetField("_baseUrl", BindingFlags.Instance | BindingFlags.NonPublic)
+            .SetValue(WebManageController.GetInstance(), server.Value);
         Frame();
     }
 
