@@ -131,6 +131,9 @@ public class TimeManageController : MonoBehaviour {
             sec = 0;
         }
 
+        // 動画ボタンの表示(回復までロック)
+        _uiv.InitDispMovie();
+
         return sec;
     }
 
