@@ -48,12 +48,15 @@ public class TimeManageController : MonoBehaviour {
         beforePos = nowPos;
         _uiv.InitDispDistance();
 
-        // 動画回復
-        if(pdc.movieFlg && 0 >= CalculateRecoverySec())
+        // 動画回復(回復までボタンはロック)
+        if(pdc.movieFlg)
         {
-            pdc.movieFlg = false;
+            if(0 >= CalculateRecoverySec())
+            {
+                pdc.movieFlg = false;
+                _uiv.SetRecoverMsg();
+            }
             _uiv.InitDispMovie();
-            _uiv.SetRecoverMsg();
         }
     }
 
