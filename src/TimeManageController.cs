@@ -48,15 +48,12 @@ public class TimeManageController : MonoBehaviour {
         beforePos = nowPos;
         _uiv.InitDispDistance();
 
-        // 動画回復(回復までボタンはロック)
-        if(pdc.movieFlg)
+        // 動画回復
+        if(pdc.movieFlg && 0 >= CalculateRecoverySec())
         {
-            if(0 >= CalculateRecoverySec())
-            {
-                pdc.movieFlg = false;
-                _uiv.SetRecoverMsg();
-            }
+            pdc.movieFlg = false;
             _uiv.InitDispMovie();
+            _uiv.SetRecoverMsg();
         }
     }
 

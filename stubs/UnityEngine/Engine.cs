@@ -31,6 +31,8 @@ namespace UnityEngine
 
         public static void Step(float dt)
         {
+            // What was destroyed between frames goes before this frame starts.
+            RunDestroys();
             now += dt;
             Time.time = (float)now;
             Time.deltaTime = dt;
