@@ -57,11 +57,6 @@ namespace UnityEngine
                 Engine.EnabledChanged(this);
             }
         }
-
-        public bool isActiveAndEnabled
-        {
-            get { return enabledFlag && gameObject.activeInHierarchy; }
-        }
     }
 
     public class MonoBehaviour : Behaviour
@@ -80,11 +75,6 @@ namespace UnityEngine
         public void StopCoroutine(string methodName)
         {
             Engine.StopCoroutines(this, methodName);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Engine.StopCoroutines(this, null);
         }
 
         public void Invoke(string methodName, float time)

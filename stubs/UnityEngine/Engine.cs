@@ -271,7 +271,7 @@ namespace UnityEngine
         {
             foreach (Coroutine co in coroutines)
             {
-                if (co.owner == owner && (methodName == null || co.methodName == methodName)) co.done = true;
+                if (co.owner == owner && co.methodName == methodName) co.done = true;
             }
         }
 

@@ -46,38 +46,9 @@ namespace UnityEngine
             this.z = z;
         }
 
-        public static Vector3 zero
-        {
-            get { return new Vector3(0f, 0f, 0f); }
-        }
-
-        public static Vector3 one
-        {
-            get { return new Vector3(1f, 1f, 1f); }
-        }
-
-        public static Vector3 up
-        {
-            get { return new Vector3(0f, 1f, 0f); }
-        }
-
-        public static Vector3 forward
-        {
-            get { return new Vector3(0f, 0f, 1f); }
-        }
-
         public float magnitude
         {
             get { return (float)Math.Sqrt(x * x + y * y + z * z); }
-        }
-
-        public Vector3 normalized
-        {
-            get
-            {
-                float m = magnitude;
-                return m > 1e-5f ? this / m : zero;
-            }
         }
 
         public static Vector3 operator +(Vector3 a, Vector3 b)
@@ -90,19 +61,9 @@ namespace UnityEngine
             return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         }
 
-        public static Vector3 operator -(Vector3 a)
-        {
-            return new Vector3(-a.x, -a.y, -a.z);
-        }
-
         public static Vector3 operator *(Vector3 a, float d)
         {
             return new Vector3(a.x * d, a.y * d, a.z * d);
-        }
-
-        public static Vector3 operator *(float d, Vector3 a)
-        {
-            return a * d;
         }
 
         public static Vector3 operator /(Vector3 a, float d)
@@ -231,11 +192,6 @@ namespace UnityEngine
             get { return new Color(0.5f, 0.5f, 0.5f, 1f); }
         }
 
-        public static Color clear
-        {
-            get { return new Color(0f, 0f, 0f, 0f); }
-        }
-
         public static bool operator ==(Color x, Color y)
         {
             return x.Equals(y);
@@ -265,14 +221,6 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random rng = new System.Random();
-
-        /// <summary>
-        /// Fixes the sequence, so a run can be repeated.
-        /// </summary>
-        public static void InitState(int seed)
-        {
-            rng = new System.Random(seed);
-        }
 
         /// <summary>
         /// An int in [min, max): the upper bound is excluded; min when max &lt;= min.

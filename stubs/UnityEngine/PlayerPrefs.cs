@@ -7,27 +7,17 @@ namespace UnityEngine
 {
     public static class PlayerPrefs
     {
-        /// <summary>
-        /// What the file holds: each key is in one of the three tables.
-        /// </summary>
-        sealed class Store
-        {
-            public Dictionary<string, string> strings = new Dictionary<string, string>();
-            public Dictionary<string, int> ints = new Dictionary<string, int>();
-            public Dictionary<string, float> floats = new Dictionary<string, float>();
-        }
-
-        static Store store;
+        static Dictionary<string, string> store;
         static string file;
 
-        static Store Data
+        static Dictionary<string, string> Data
         {
             get
             {
                 if (store == null)
                 {
                     file = Path.Combine(Application.persistentDataPath, "playerprefs.json");
-                    store = File.Exists(file) ? JsonConvert.DeserializeObject<Store>(File.ReadAllText(file)) ?? new Store() : new Store();
+                    store = File.Exists(file) ? JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(file)) : new Dictionary<string, string>();
                 }
                 return store;
             }
@@ -35,73 +25,22 @@ namespace UnityEngine
 
         public static string GetString(string key)
         {
-            return GetString(key, "");
-        }
-
-        public static string GetString(string key, string defaultValue)
-        {
-            return Data.strings.TryGetValue(key, out string v) ? v : defaultValue;
+            return Data.TryGetValue(key, out string v) ? v : "";
         }
 
         public static void SetString(string key, string value)
         {
-            DeleteKey(key);
-            Data.strings[key] = value;
-        }
-
-        public static int GetInt(string key)
-        {
-            return GetInt(key, 0);
-        }
-
-        public static int GetInt(string key, int defaultValue)
-        {
-            return Data.ints.TryGetValue(key, out int v) ? v : defaultValue;
-        }
-
-        public static void SetInt(string key, int value)
-        {
-            DeleteKey(key);
-            Data.ints[key] = value;
-        }
-
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            return Data.floats.TryGetValue(key, out float v) ? v : defaultValue;
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            DeleteKey(key);
-            Data.floats[key] = value;
+            Data[key] = value;
         }
 
         public static bool HasKey(string key)
         {
-            return Data.strings.ContainsKey(key) || Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            Data.strings.Remove(key);
-            Data.ints.Remove(key);
-            Data.floats.Remove(key);
-        }
-
-        public static void DeleteAll()
-        {
-            store = new Store();
-            file = Path.Combine(Application.persistentDataPath, "playerprefs.json");
+            return Data.ContainsKey(key);
         }
 
         public static void Save()
         {
-            Store data = Data;
+            Dictionary<string, string> data = Data;
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             File.WriteAllText(file, JsonConvert.SerializeObject(data, Formatting.Indented));
         }

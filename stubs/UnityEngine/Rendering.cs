@@ -8,62 +8,28 @@ namespace UnityEngine
     {
     }
 
-    public class Material : Object
+    /// <summary>
+    /// Keeps the keywords and colours set on it; a plain class, so a copied renderer gets its own.
+    /// </summary>
+    public class Material
     {
         readonly HashSet<string> keywords = new HashSet<string>();
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-
-        public Material()
-        {
-        }
-
-        public Material(Material source)
-        {
-            name = source.name;
-            keywords.UnionWith(source.keywords);
-            foreach (KeyValuePair<string, Color> p in source.colors) colors[p.Key] = p.Value;
-        }
 
         public void EnableKeyword(string keyword)
         {
             keywords.Add(keyword);
         }
 
-        public bool IsKeywordEnabled(string keyword)
-        {
-            return keywords.Contains(keyword);
-        }
-
         public void SetColor(string propertyName, Color color)
         {
             colors[propertyName] = color;
-        }
-
-        public Color GetColor(string propertyName)
-        {
-            return colors.TryGetValue(propertyName, out Color c) ? c : Color.clear;
         }
     }
 
     public class Renderer : Component
     {
-        Material _material;
-        // Typed object so that a copied renderer does not take it over: the copy then makes its own.
-        object _owner;
-
-        /// <summary>
-        /// This renderer's own material: a copy made for a renderer that shares one (a copied object).
-        /// </summary>
-        public Material material
-        {
-            get
-            {
-                if (_material == null) _material = new Material { name = name };
-                else if (!ReferenceEquals(_owner, this)) _material = new Material(_material);
-                _owner = this;
-                return _material;
-            }
-        }
+        public Material material { get; } = new Material();
     }
 
     public class Sprite : Object
