@@ -1,4 +1,4 @@
-// Part of the engine stand-in: Animator (keeps its parameters and state) and Animation with its clips, states and events.
+// Part of the engine stand-in: Animator (keeps its parameters and state) and Animation with its clip, states and events.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -38,7 +38,7 @@ namespace UnityEngine
 
     public class AnimationClip : Object
     {
-        internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
+        readonly List<AnimationEvent> events = new List<AnimationEvent>();
 
         public float length;
 
@@ -55,64 +55,11 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Plays its clip when asked (never by itself): each frame the clip's time moves on and the
-    /// events it passes are sent to the object; at the clip's length it stops.
+    /// Holds its clip; it is never played here.
     /// </summary>
     public class Animation : Behaviour, IEnumerable
     {
         public AnimationClip clip;
-
-        AnimationClip playing;
-        float time;
-        readonly HashSet<AnimationEvent> fired = new HashSet<AnimationEvent>();
-
-        public bool isPlaying
-        {
-            get { return playing != null; }
-        }
-
-        public bool Play()
-        {
-            return Play(clip);
-        }
-
-        public bool Play(string animation)
-        {
-            if (clip == null || clip.name != animation)
-            {
-                Debug.LogError("The animation state " + animation + " could not be played because it couldn't be found!");
-                return false;
-            }
-            return Play(clip);
-        }
-
-        bool Play(AnimationClip c)
-        {
-            if (c == null) return false;
-            playing = c;
-            time = 0f;
-            fired.Clear();
-            return true;
-        }
-
-        public void Stop()
-        {
-            playing = null;
-        }
-
-        void Update()
-        {
-            if (playing == null) return;
-            AnimationClip c = playing;
-            time += Time.deltaTime;
-            bool end = time >= c.length;
-            foreach (AnimationEvent e in c.events.ToArray())
-            {
-                if (playing != c) return;
-                if (e.time <= time && fired.Add(e)) gameObject.SendMessage(e.functionName, e.stringParameter);
-            }
-            if (end && playing == c) playing = null;
-        }
 
         public IEnumerator GetEnumerator()
         {

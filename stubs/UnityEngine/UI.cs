@@ -105,39 +105,17 @@ namespace UnityEngine.UI
 
         public SliderEvent onValueChanged = new SliderEvent();
 
-        float _minValue;
-        float _maxValue = 1f;
         float _value;
 
-        public float minValue
-        {
-            get { return _minValue; }
-            set
-            {
-                _minValue = value;
-                this.value = _value;
-            }
-        }
-
-        public float maxValue
-        {
-            get { return _maxValue; }
-            set
-            {
-                _maxValue = value;
-                this.value = _value;
-            }
-        }
-
         /// <summary>
-        /// Kept within [minValue, maxValue]; a change is told to onValueChanged.
+        /// Kept within [0, 1]; a change is told to onValueChanged.
         /// </summary>
         public float value
         {
             get { return _value; }
             set
             {
-                float v = value < _minValue ? _minValue : value > _maxValue ? _maxValue : value;
+                float v = value < 0f ? 0f : value > 1f ? 1f : value;
                 if (v == _value) return;
                 _value = v;
                 onValueChanged.Invoke(v);
