@@ -3,13 +3,6 @@ namespace UnityEngine
 {
     public class AudioClip : Object
     {
-        /// <summary>
-        /// Clips are blank placeholders: no length.
-        /// </summary>
-        public float length
-        {
-            get { return 0f; }
-        }
     }
 
     public class AudioSource : Behaviour

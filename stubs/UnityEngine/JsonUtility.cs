@@ -27,13 +27,8 @@ namespace UnityEngine
 
         public static string ToJson(object obj)
         {
-            return ToJson(obj, false);
-        }
-
-        public static string ToJson(object obj, bool prettyPrint)
-        {
             if (obj == null) return "";
-            return JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings);
+            return JsonConvert.SerializeObject(obj, Formatting.None, settings);
         }
 
         public static T FromJson<T>(string json)

@@ -38,21 +38,12 @@ namespace UnityEngine
             get { return !isDone; }
         }
 
-        public WWW(string url)
-        {
-            Fetch(new HttpRequestMessage(HttpMethod.Get, url));
-        }
-
         /// <summary>
         /// POSTs the form, form-urlencoded.
         /// </summary>
         public WWW(string url, WWWForm form)
         {
-            Fetch(new HttpRequestMessage(HttpMethod.Post, url) { Content = new FormUrlEncodedContent(form.fields) });
-        }
-
-        void Fetch(HttpRequestMessage request)
-        {
+            var request = new HttpRequestMessage(HttpMethod.Post, url) { Content = new FormUrlEncodedContent(form.fields) };
             try
             {
                 using (HttpResponseMessage response = client.Send(request))
