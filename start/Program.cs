@@ -87,7 +87,7 @@ static class Program
         if (int.TryParse(s, out int i)) return i;
         if (float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) return f;
         if (bool.TryParse(s, out bool b)) return b;
-        return s;
+        return (object)GameObject.Find(s) ?? s;
     }
 
     static void Show(Transform t, int depth)
