@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -72,5 +73,47 @@ static class Boot
     public static PlayerDataController Player
     {
         get { return PlayerDataController.GetInstance(); }
+    }
+
+    /// <summary>
+    /// A press, a tap or an animation's end: the message to the object at the path, then a frame.
+    /// </summary>
+    public static void Send(string path, string method, object arg = null)
+    {
+        GameObject go = GameObject.Find(path);
+        Assert.True(go != null, "no active object " + path);
+        go.SendMessage(method, arg);
+        Frame();
+    }
+
+    public static string Text(string path)
+    {
+        return Get<Text>(path).text;
+    }
+
+    public static string Sprite(string path)
+    {
+        return Get<Image>(path).sprite?.name;
+    }
+
+    /// <summary>
+    /// The title, five seconds after the boot.
+    /// </summary>
+    public static TitleScreenView Title()
+    {
+        Wait(5.1f);
+        return Get<TitleScreenView>("CanvasOpeningEnding/TitleScreen");
+    }
+
+    /// <summary>
+    /// From the boot into play: new game, the opening paged, the fade's end, the tutorial closed.
+    /// </summary>
+    public static void NewGame()
+    {
+        Title().ClickRestart();
+        Frame();
+        for (int i = 0; i < 3; i++) Send("Opening/Message", "ClickText");
+        Send("CanvasOpeningEnding/TitleScreen", "FinishedAnimationBlackFadeIn");
+        Send("PopupTutorial", "ClickCloseButton");
     }
 }

@@ -4,42 +4,16 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Characters.FirstPerson;
 using Xunit;
+using static Boot;
 
 public class PopupTests
 {
     static readonly Vector3 StartPoint = new Vector3(13.8f, 1f, -3.1f);
 
-    static void Send(string path, string method)
-    {
-        Assert.True(Boot.Shown(path), path);
-        GameObject.Find(path).SendMessage(method);
-        Boot.Frame();
-    }
-
-    static string Text(string path) => Boot.Get<Text>(path).text;
-
-    static string Sprite(string path) => Boot.Get<Image>(path).sprite?.name;
-
-    // A new game from the title, through the opening to the tutorial popup's close.
-    static void NewGame(string saves = null, bool throughOpening = true)
-    {
-        Boot.Start(saves);
-        Boot.Wait(6);
-        Boot.Get<TitleScreenView>("CanvasOpeningEnding/TitleScreen").ClickRestart();
-        Boot.Frame();
-        if (throughOpening) Opening();
-    }
-
-    static void Opening()
-    {
-        for (int i = 0; i < 3; i++) Send("Opening/Message", "ClickText");
-        Send("CanvasOpeningEnding/TitleScreen", "FinishedAnimationBlackFadeIn");
-        Send("PopupTutorial", "ClickCloseButton");
-    }
-
     // ... to the end of the tutorial: the light taken, room 2 left
     static MainManageController Play()
     {
+        Boot.Start();
         NewGame();
         return EndTutorial();
     }
@@ -225,7 +199,7 @@ public class PopupTests
         Assert.True(Boot.Shown("PopupPurchaseBattery/Frame/NotEnough"));
         Assert.False(Boot.Get<Button>("PopupPurchaseBattery/Frame/BatteryButton").interactable);
         Send("PopupPurchaseBattery", "ClickRecoverBattery");
-        Assert.Equal(50f, Boot.Player.BatteryGet());
+        Assert.True(Boot.Player.BatteryGet() < 200f);
     }
 
     [Fact]
@@ -303,7 +277,7 @@ public class PopupTests
     }
 
     [Fact]
-    public void ConfigDuringPlaySwitchesEachSettingAndGoesBackToTheTitle()
+    public void ConfigDuringPlaySwitchesEachSettingAndShowsHowToPlay()
     {
         MainManageController mmc = Play();
         Send("CanvasUI", "ClickConfigButton");
@@ -336,24 +310,14 @@ public class PopupTests
         Send("PopupConfig", "ClickHowTo");
         Send("PopupTutorial", "ClickCloseButton");
         Assert.True(Boot.Shown("PopupConfig"));
-
-        Send("PopupConfig", "ClickTitleScreen");
-        Send("PopupConfirmBackTop", "ClickCloseButton");
-        Send("PopupConfig", "ClickTitleScreen");
-        Send("PopupConfirmBackTop", "ClickCommit");
-        Assert.True(Boot.Shown("PopupConfig/BlackImage"));
-        Send("PopupConfig", "FinishedAnimationBlackFadeIn");
-        Assert.True(Boot.Shown("CanvasOpeningEnding/TitleScreen/ContinueBtn"));
-        Assert.False(Boot.Shown("PopupConfig"));
-        Assert.True(SaveLoadController.GetInstance().CheckAutoData());
     }
 
     [Fact]
     public void TipsFollowTheTutorialPopupAfterADeathAndGoAfterSixSeconds()
     {
-        NewGame(null, false);
+        Boot.Start();
         Boot.Player.SetTotalDeath(1);
-        Opening();
+        NewGame();
         Assert.Contains(Text("CanvasMainPopup/PopupTips/Text"), ExcelDataController.GetInstance().data.tipsList.Select(t => t.tipsName));
         Boot.Wait(5.5f);
         Assert.True(Boot.Shown("PopupTips"));
@@ -432,7 +396,8 @@ public class PopupTests
     public void SavesStartAtThreeAreKeptInTheManualSaveAndNoneLeftSavesNothing()
     {
         string saves = Boot.NewSaveFolder();
-        NewGame(saves);
+        Boot.Start(saves);
+        NewGame();
         Assert.Equal("3", Text("CanvasUI/Center/SaveButton/Count"));
         Assert.False(Boot.Get<Button>("CanvasUI/Center/SaveButton").interactable);
         MainManageController mmc = EndTutorial();

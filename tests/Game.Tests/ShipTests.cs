@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Boot;
 
 public class ShipTests
 {
@@ -16,24 +17,6 @@ public class ShipTests
         get { return Boot.Get<UIManageView>("CanvasUI"); }
     }
 
-    static void Send(string path, string method, object arg = null)
-    {
-        GameObject go = GameObject.Find(path);
-        Assert.True(go != null, "no active object " + path);
-        go.SendMessage(method, arg);
-        Boot.Frame();
-    }
-
-    static string Text(string path)
-    {
-        return Boot.Get<Text>(path).text;
-    }
-
-    static string Sprite(string path)
-    {
-        return Boot.Get<Image>(path).sprite.name;
-    }
-
     static void Move(float x, float z)
     {
         Mmc.playerObj.transform.position = new Vector3(x, 1f, z);
@@ -43,19 +26,6 @@ public class ShipTests
     static string LastSE()
     {
         return SingletonMonoBehaviour<AudioManager>.Instance.AttachSESource.lastOneShot.name;
-    }
-
-    /// <summary>
-    /// From the title: a new game, its opening, the tutorial popup closed; play in room 2.
-    /// </summary>
-    static void NewGame()
-    {
-        Boot.Wait(6);
-        Boot.Get<TitleScreenView>("CanvasOpeningEnding/TitleScreen").ClickRestart();
-        Boot.Frame();
-        for (int i = 0; i < 3; i++) Send("Opening/Message", "ClickText");
-        Send("CanvasOpeningEnding/TitleScreen", "FinishedAnimationBlackFadeIn");
-        Send("PopupTutorial", "ClickCloseButton");
     }
 
     /// <summary>

@@ -2,45 +2,16 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Boot;
 
 public class StartTests
 {
     const string TitlePath = "CanvasOpeningEnding/TitleScreen";
     const int SceneTitle = 1, SceneMain = 3;
 
-    static TitleScreenView Title()
-    {
-        Boot.Wait(5.1f);
-        return Boot.Get<TitleScreenView>(TitlePath);
-    }
-
-    static string Text(string path)
-    {
-        return Boot.Get<Text>(path).text;
-    }
-
     static MainManageController Mmc
     {
         get { return Boot.Get<MainManageController>("MainManageController"); }
-    }
-
-    /// <summary>
-    /// From the title into play: new game, the fade's end, the opening paged, the tutorial closed.
-    /// </summary>
-    static void NewGame()
-    {
-        TitleScreenView title = Title();
-        title.ClickRestart();
-        Boot.Frame();
-        title.FinishedAnimationBlackFadeIn();
-        Boot.Frame();
-        while (Boot.Shown("Opening"))
-        {
-            Boot.Get<AnimItweenOpeningText>("Opening/Message").ClickText();
-            Boot.Frame();
-        }
-        Boot.Get<PopupTutorialView>("CanvasMainPopup/PopupTutorial").ClickCloseButton();
-        Boot.Frame();
     }
 
     [Fact]
