@@ -17,8 +17,7 @@ public class ServiceTests
     static TitleScreenView Title(string saves = null)
     {
         Boot.Start(saves);
-        Boot.Wait(6);
-        return Boot.Get<TitleScreenView>("CanvasOpeningEnding/TitleScreen");
+        return Boot.Title();
     }
 
     static UIManageView Play()
@@ -104,7 +103,7 @@ public class ServiceTests
 
     static string Magatama()
     {
-        return Boot.Get<Text>("CanvasUI/MagaButton/Count").text;
+        return Boot.Text("CanvasUI/MagaButton/Count");
     }
 
     [Fact]
