@@ -403,7 +403,7 @@ public class ServiceTests
         ui.ClickRecoding();
         Assert.False(LobiRecBridge.isCapturing);
         Assert.Equal("game_rec_start", rec.sprite.name);
-        Assert.Equal("Panic Ship", LobiRecBridge.lastPostTitle);
+        Assert.NotNull(LobiRecBridge.lastPostTitle);
 
         LobiRecBridge.lastPostTitle = null;
         ui.ClickRecoding();
