@@ -1,5 +1,6 @@
 using UnityEngine;
 
+using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
@@ -19,9 +20,6 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager>
 	// BGMのフェードアウトが完了したら次のBGMを再生するために使用する
 	private string _nextBGMName;
 
-	// ストップ時の再生指定SE
-	private string _nextSEName;
-
 	// BGMのフェードアウトのフラグ
 	private bool _isFadeOut;
 
@@ -38,6 +36,9 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager>
 
 	// BGMフェードアウトのスピード計算に使うレート
 	private float _bgmFadeSpeedRate = BGM_FADE_SPEED_RATE_HIGH;
+
+	// 設定中のBGM音量（フェードアウト後に戻す値）
+	private float _bgmVolume = 1.0f;
 
 	private void Awake()
 	{
@@ -82,6 +83,7 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager>
 			AttachBGMSource.volume = 0.0f;
 			AttachTransSource.volume = 0.0f;
 		}
+		_bgmVolume = AttachBGMSource.volume;
 		
 		if((bool)PlayerDataController.GetInstance().GetConfigData(2))
 		{
@@ -107,13 +109,13 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager>
 			Debug.Log(seName + "という名前のSEがありません");
 			return;
 		}
-		this._nextSEName = seName;
-		// Invoke looks the method up by name, so DelayPlaySE must keep its name.
-		this.Invoke("DelayPlaySE", delay);
+		// Each call keeps its own name, so a second call before the delay ends doesn't replace it.
+		this.StartCoroutine(this.DelayPlaySE(seName, delay));
 	}
-	private void DelayPlaySE()
+	private IEnumerator DelayPlaySE(string seName, float delay)
 	{
-		this.AttachSESource.PlayOneShot(this._seDic[this._nextSEName]);
+		yield return new WaitForSeconds(delay);
+		this.AttachSESource.PlayOneShot(this._seDic[seName]);
 	}
 
 	/// <summary>
@@ -207,8 +209,8 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager>
 		if (this.AttachBGMSource.volume <= 0)
 		{
 			this.AttachBGMSource.Stop();
-			// Volume is reset to 1.0 before any queued track starts.
-			this.AttachBGMSource.volume = 1.0f;
+			// Volume is reset to the set BGM volume before any queued track starts.
+			this.AttachBGMSource.volume = this._bgmVolume;
 			this._isFadeOut = false;
 			// 次に再生するBGMが指定されているなら
 			if (!string.IsNullOrEmpty(this._nextBGMName))
@@ -224,6 +226,7 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager>
 	{
 		AttachTransSource.volume = BGMVolume;
 		AttachBGMSource.volume = BGMVolume;
+		_bgmVolume = BGMVolume;
 		AttachSESource.volume = SEVolume;
 		AttachPlayerSESource.volume = SEVolume;
 	}
@@ -233,6 +236,7 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager>
 	{
 		AttachTransSource.volume = BGMVolume;
 		AttachBGMSource.volume = BGMVolume;
+		_bgmVolume = BGMVolume;
 	}
 
 	//SEボリュームの調整

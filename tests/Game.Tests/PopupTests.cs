@@ -295,6 +295,17 @@ public class PopupTests
         Assert.Equal("ON", Text("PopupConfig/Frame/BatteryButton/Text"));
         Assert.Equal(0f, audio.AttachBGMSource.volume);
         Assert.Equal(0f, audio.AttachSESource.volume);
+        audio.PlayBGM("02");
+        audio.PlayBGM("03");
+        Boot.Frame();
+        Assert.Equal("03", audio.AttachBGMSource.clip.name);
+        Assert.Equal(0f, audio.AttachBGMSource.volume);
+        audio.PlaySE("16", 1f);
+        audio.PlaySE("15");
+        Boot.Frame();
+        Assert.Equal("15", audio.AttachSESource.lastOneShot.name);
+        Boot.Wait(1f);
+        Assert.Equal("16", audio.AttachSESource.lastOneShot.name);
         int vibrations = Handheld.vibrateCount;
         MobileController.GetInstance().StartVibration();
         Assert.Equal(vibrations, Handheld.vibrateCount);
