@@ -2,8 +2,8 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Awake appends an event at the end of every clip on this Animation, so any clip that finishes
-/// raises OnFinishAnimation with that clip's name.
+/// Awake appends an event at the end of every clip on this Animation that has none yet, so any clip
+/// that finishes raises OnFinishAnimation with that clip's name once.
 /// </summary>
 [RequireComponent (typeof(Animation))]
 public class AnimationFinishEventTrigger : MonoBehaviour {
@@ -14,6 +14,8 @@ public class AnimationFinishEventTrigger : MonoBehaviour {
 
         foreach (AnimationState state in anim)
         {
+            // Clips are shared assets: another object or an earlier scene load may have added it.
+            if (Array.Exists(state.clip.events, e => e.functionName == "OnFinishAnimationTrigger")) continue;
             var _event = new AnimationEvent();
             // The event reaches the method by name, so renaming OnFinishAnimationTrigger silently
             // stops the notice.

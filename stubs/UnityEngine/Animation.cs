@@ -38,13 +38,18 @@ namespace UnityEngine
 
     public class AnimationClip : Object
     {
-        readonly List<AnimationEvent> events = new List<AnimationEvent>();
+        readonly List<AnimationEvent> eventList = new List<AnimationEvent>();
 
         public float length;
 
+        public AnimationEvent[] events
+        {
+            get { return eventList.ToArray(); }
+        }
+
         public void AddEvent(AnimationEvent evt)
         {
-            events.Add(evt);
+            eventList.Add(evt);
         }
     }
 
