@@ -23,7 +23,8 @@ public class PopupSaveView : PopupBaseView {
     public PurchaseSaveCallBack savePurchaseMethod;
 
     /// <summary>
-    /// Pause the game while the popup is open. Every close path here must reset pauseSts to false.
+    /// Pause the game while the popup is open. Closing resets pauseSts to false; the history and
+    /// purchase buttons leave it to the popup they open, whose close resets it.
     /// </summary>
     void Start() {
         PlayerDataController.GetInstance().pauseSts = true;

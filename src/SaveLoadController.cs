@@ -324,7 +324,7 @@ public class SaveLoadController : MonoBehaviour
         pd.itemPosIdxData = itemPos; //アイテムの位置情報
 
         //位置情報を取得し、保存
-        MainManageController mainManage = GameObject.Find("MainManageController").gameObject.GetComponent<MainManageController>();
+        MainManageController mainManage = GameObject.Find("MainManageController")?.gameObject.GetComponent<MainManageController>();
         if (null != mainManage) {
             pd.playerPos = mainManage.playerObj.transform.position;
         }

@@ -603,7 +603,7 @@ public class UIManageView : MonoBehaviour
         // 名前セット
         prb.name = "PopupTips";
         // Tips番号取得
-        int tips = UnityEngine.Random.Range(1, ExcelDataController.GetInstance().GetTipsListCount() );
+        int tips = UnityEngine.Random.Range(1, ExcelDataController.GetInstance().GetTipsListCount() + 1);
         // Tips内容取得
         ExcelGameData.TipsInfo tipsInfo = ExcelDataController.GetInstance().GetTipsInfoById(tips);
         // テキスト設定
