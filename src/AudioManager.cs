@@ -73,7 +73,7 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager>
 	void Start () {
 		// Config setting 1 switches BGM and trans fully on or off, setting 2 does the same for
 		// both SE sources.
-		if((bool)PlayerDataController.GetInstance().GetConfigData(1))
+		if((bool)PlayerDataController.GetInstance().GetConfigData(Define.CONFIG_KEY_BGM))
 		{
 			AttachBGMSource.volume = 1.0f;
 			AttachTransSource.volume = 1.0f;
@@ -85,7 +85,7 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager>
 		}
 		_bgmVolume = AttachBGMSource.volume;
 		
-		if((bool)PlayerDataController.GetInstance().GetConfigData(2))
+		if((bool)PlayerDataController.GetInstance().GetConfigData(Define.CONFIG_KEY_SE))
 		{
 			AttachPlayerSESource.volume = 1.0f;
 			AttachSESource.volume = 1.0f;

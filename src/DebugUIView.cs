@@ -104,7 +104,7 @@ public class DebugUIView : MonoBehaviour {
 
     public void ClickRecoveryBattery()
     {
-        PlayerDataController.GetInstance().BatteryPlus(200);
+        PlayerDataController.GetInstance().BatteryPlus(Define.BATTERY_MAX);
         _isOpen = false;
         iTween.MoveTo(_rootObj, iTween.Hash("y", -420f, "time", 1.0f, "isLocal", true));
     }
@@ -134,7 +134,7 @@ public class DebugUIView : MonoBehaviour {
     }
 
     /// <summary>
-    /// A ch of 1 to 6 sets playTime to ch × 600 + 1, so 3 gives 1801. Any other value gives 1.
+    /// A ch of 1 to 6 sets playTime to one second past that chapter's start, so 3 gives 1801. Any other value gives 1.
     /// </summary>
     public void ChangePlayTime(int ch)
     {
@@ -142,22 +142,22 @@ public class DebugUIView : MonoBehaviour {
         switch (ch)
         {
             case 1:
-                tmpTime = 10 * 60;
+                tmpTime = Define.CHAPTER_1_START_SEC;
                 break;
             case 2:
-                tmpTime = 20 * 60;
+                tmpTime = Define.CHAPTER_2_START_SEC;
                 break;
             case 3:
-                tmpTime = 30 * 60;
+                tmpTime = Define.CHAPTER_3_START_SEC;
                 break;
             case 4:
-                tmpTime = 40 * 60;
+                tmpTime = Define.CHAPTER_4_START_SEC;
                 break;
             case 5:
-                tmpTime = 50 * 60;
+                tmpTime = Define.CHAPTER_5_START_SEC;
                 break;
             case 6:
-                tmpTime = 60 * 60;
+                tmpTime = Define.CHAPTER_6_START_SEC;
                 break;
             default: break;
         }

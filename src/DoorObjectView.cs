@@ -28,7 +28,7 @@ public class DoorObjectView : MonoBehaviour {
         isOpen = true;
         SwitchPanel();
 
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("23");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_DOOR);
     }
 
     /// <summary>

@@ -106,13 +106,13 @@ public class EndingView : MonoBehaviour {
 
     void StartSe(int eId)
     {
-        // Sound "11" plays only on page 4 of ending 1, page 3 of ending 2 and page 5 of ending 3.
-        if(eId == 1 && _nowPage == 4){
-            SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("11", 0);
-        }else if(eId == 2 && _nowPage == 3){
-            SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("11", 0);
-        }else if(eId == 3 && _nowPage == 5){
-            SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("11", 0);
+        // SE_APPEAR_ENEMY plays only on page 4 of ending 1, page 3 of ending 2 and page 5 of ending 3.
+        if(eId == Define.FULLSCREEN_EVENT_ED_BEST && _nowPage == 4){
+            SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_APPEAR_ENEMY, 0);
+        }else if(eId == Define.FULLSCREEN_EVENT_ED_NORMAL && _nowPage == 3){
+            SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_APPEAR_ENEMY, 0);
+        }else if(eId == Define.FULLSCREEN_EVENT_ED_BAD && _nowPage == 5){
+            SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_APPEAR_ENEMY, 0);
         }
 
     }

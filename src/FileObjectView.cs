@@ -40,6 +40,6 @@ public class FileObjectView : MonoBehaviour {
         prb.transform.FindChild("Frame/Title").GetComponent<Text>().text = title;
         prb.transform.FindChild("Frame/Text").GetComponent<Text>().text = string.Join("\n", pages.ToArray());
 
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("16");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_FILE);
     }
 }

@@ -327,7 +327,7 @@ public class InAppPurchaseController : MonoBehaviour {
 			{
 				// Adds the server's "plus" value; int.Parse throws if the reply holds a
 				// non-integer.
-				PlayerDataController.GetInstance().PlusMagCount(2,int.Parse(response["plus"].ToString()));
+				PlayerDataController.GetInstance().PlusMagCount(Define.MAG_TYPE_PAY,int.Parse(response["plus"].ToString()));
 			}
 			else if(itemType.Equals("ads"))
 			{
@@ -345,8 +345,8 @@ public class InAppPurchaseController : MonoBehaviour {
 			}
 
 			// The server total wins: a local count of 10 against a reply of 15 becomes 15.
-			if(PlayerDataController.GetInstance().GetMagCount(2) != int.Parse(response["magatama"].ToString())){
-				PlayerDataController.GetInstance().SetMagCount(2,int.Parse(response["magatama"].ToString()));
+			if(PlayerDataController.GetInstance().GetMagCount(Define.MAG_TYPE_PAY) != int.Parse(response["magatama"].ToString())){
+				PlayerDataController.GetInstance().SetMagCount(Define.MAG_TYPE_PAY,int.Parse(response["magatama"].ToString()));
 			}
 
 			// The server's ads flag likewise overrides the local one.

@@ -30,14 +30,14 @@ public class ItemObjectView : MonoBehaviour {
         {
             pdc.GetItem(itemId);
 
-            SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("12");
+            SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_GET_ITEM_NORMAL);
         }
         else
         {
             // 初めて入手したアイテムならマガタマ1個
             if(pdc.GetItem(itemId))
             {
-                pdc.PlusMagCount(1, 1);
+                pdc.PlusMagCount(Define.MAG_TYPE_FREE, 1);
                 // マガタマカウント更新
                 uiv.InitMagCount();
                 // ライト・発信機アイコン初期化
@@ -65,12 +65,12 @@ public class ItemObjectView : MonoBehaviour {
             if(Define.ITEM_ED1_CHIEF <= itemId)
             {
                 // メモリーアイテム
-                SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("13");
+                SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_GET_ITEM_MEMORY);
                 uiv.DispPopupHelpItem();
             }
             else
             {
-                SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("12");
+                SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_GET_ITEM_NORMAL);
             }
         }
 

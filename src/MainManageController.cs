@@ -80,8 +80,8 @@ public class MainManageController : MonoBehaviour {
         } else {
 
             // An interstitial ad is shown only when the app resumes from pause, only if adsSts is
-            // false, and only while currentScene is 3.
-            if(!PlayerDataController.GetInstance().adsSts && PlayerDataController.GetInstance().currentScene == 3)
+            // false, and only while currentScene is SCENE_MAIN.
+            if(!PlayerDataController.GetInstance().adsSts && PlayerDataController.GetInstance().currentScene == Define.SCENE_MAIN)
             {
                 //広告表示
                 AdfurikunManageController.GetInstance().ShowAdfurikunInterAd(1);
@@ -97,7 +97,7 @@ public class MainManageController : MonoBehaviour {
     {
         // Horizontal turning is scaled five times the stored sensitivity and vertical turning 1.5
         // times, so a value of 2 gives X = 10 and Y = 3.
-        float camSen = (float) PlayerDataController.GetInstance().GetConfigData(5);
+        float camSen = (float) PlayerDataController.GetInstance().GetConfigData(Define.CONFIG_KEY_CAMERA);
         MouseLook cam = playerObj.GetComponent<FirstPersonControllerEx>().m_MouseLook;
 
         cam.XSensitivity = camSen * 5.0f;
@@ -105,7 +105,7 @@ public class MainManageController : MonoBehaviour {
 
         // When config 4 is on, the sign of the vertical sensitivity is flipped, which inverts
         // looking up and down.
-        if((bool) PlayerDataController.GetInstance().GetConfigData(4))
+        if((bool) PlayerDataController.GetInstance().GetConfigData(Define.CONFIG_KEY_INVERT))
         {
             cam.YSensitivity = cam.YSensitivity * -1.0f;
         }
@@ -155,9 +155,9 @@ public class MainManageController : MonoBehaviour {
     public void LoadRoomObject(int chapNo)
     {
         // チュートリアルキー位置調整
-        if(PlayerDataController.GetInstance().tutorialSts && PlayerDataController.GetInstance().CheckHasItem(1))
+        if(PlayerDataController.GetInstance().tutorialSts && PlayerDataController.GetInstance().CheckHasItem(Define.ITEM_SPOTLIGHT))
         {
-            GameObject roomObj = FindRoomObj(2);
+            GameObject roomObj = FindRoomObj(Define.ROOM_ENTRANCE);
             
             foreach (Transform child in roomObj.transform) {
                 if(child.gameObject.tag.Equals("Item"))
@@ -214,9 +214,9 @@ public class MainManageController : MonoBehaviour {
         // 電波干渉可視化
         if(st)
         {
-            // The interference music plays only while currentScene is 3, but it is stopped
+            // The interference music plays only while currentScene is SCENE_MAIN, but it is stopped
             // whatever the scene is.
-            if(PlayerDataController.GetInstance().currentScene == 3)
+            if(PlayerDataController.GetInstance().currentScene == Define.SCENE_MAIN)
             {
                 SingletonMonoBehaviour<AudioManager>.Instance.PlayTransBGM(_hazardPitch);
             }
@@ -286,19 +286,19 @@ public class MainManageController : MonoBehaviour {
         // unknown id leaves the object with no controller.
         switch (eneInfo.enemyId)
         {
-            case 1:
+            case Define.ENEMY_1_NORMAL:
                 enemyObj.AddComponent<EnemyNormalController>();
                 enemyObj.GetComponent<EnemyNormalController>().InitEnemyData(eneInfo);
                 break;
-            case 2:
+            case Define.ENEMY_2_LIGHT_LOVE:
                 enemyObj.AddComponent<EnemyLightLoveController>();
                 enemyObj.GetComponent<EnemyLightLoveController>().InitEnemyData(eneInfo);
                 break;
-            case 3:
+            case Define.ENEMY_3_STEALTH:
                 enemyObj.AddComponent<EnemyStealthController>();
                 enemyObj.GetComponent<EnemyStealthController>().InitEnemyData(eneInfo);
                 break;
-            case 4:
+            case Define.ENEMY_4_DEATH:
                 enemyObj.AddComponent<EnemyDeathController>();
                 enemyObj.GetComponent<EnemyDeathController>().InitEnemyData(eneInfo);
                 break;
@@ -306,7 +306,7 @@ public class MainManageController : MonoBehaviour {
                 break;
         }
 
-        SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM("01_07", 0.9f);
+        SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM(Define.BGM_ENEMY, AudioManager.BGM_FADE_SPEED_RATE_HIGH);
 
         // The BGM change, vibration and hiding of the menu run for every enemy id, including ones
         // with no controller.
@@ -469,19 +469,19 @@ public class MainManageController : MonoBehaviour {
             {
                 if(child.gameObject.tag.Equals("Door"))
                 {
-                    // Doors in rooms 5 and 13 get lock state 98, doors in room 4 get 3, and all
-                    // other doors are set to 0.
-                    if(pair.Value.GetComponent<RoomObjectView>().rInfo.roomId == 5)
+                    // Doors of the kitchen and the refresh room get lock state 98, the staff room's
+                    // door opens with the staff room key, and all other doors are set to 0.
+                    if(pair.Value.GetComponent<RoomObjectView>().rInfo.roomId == Define.ROOM_KITCHEN)
                     {
                         child.gameObject.GetComponent<DoorObjectView>().SetLockSts(98);
                     }
-                    else if(pair.Value.GetComponent<RoomObjectView>().rInfo.roomId == 13)
+                    else if(pair.Value.GetComponent<RoomObjectView>().rInfo.roomId == Define.ROOM_REFLESH)
                     {
                         child.gameObject.GetComponent<DoorObjectView>().SetLockSts(98);
                     }
-                    else if(pair.Value.GetComponent<RoomObjectView>().rInfo.roomId == 4)
+                    else if(pair.Value.GetComponent<RoomObjectView>().rInfo.roomId == Define.ROOM_STAFF)
                     {
-                        child.gameObject.GetComponent<DoorObjectView>().SetLockSts(3);
+                        child.gameObject.GetComponent<DoorObjectView>().SetLockSts(Define.ITEM_STAFFROOM_KEY);
                     }
                     else
                     {
@@ -539,16 +539,16 @@ public class MainManageController : MonoBehaviour {
         {
             case 5:
             case 6:
-                eneKindsList.Add(2);
-                eneKindsList.Add(3);
+                eneKindsList.Add(Define.ENEMY_2_LIGHT_LOVE);
+                eneKindsList.Add(Define.ENEMY_3_STEALTH);
                 break;
             case 3:
             case 4:
-                eneKindsList.Add(1);
-                eneKindsList.Add(2);
+                eneKindsList.Add(Define.ENEMY_1_NORMAL);
+                eneKindsList.Add(Define.ENEMY_2_LIGHT_LOVE);
                 break;
             default:
-                eneKindsList.Add(1);
+                eneKindsList.Add(Define.ENEMY_1_NORMAL);
                 break;
         }
 
@@ -748,16 +748,16 @@ public class MainManageController : MonoBehaviour {
 
                 string eMsg = string.Empty;
                 // アンロック・シャッターだったら進行度に出さない
-                if("unlock" == info.type || "shutter" == info.type)
+                if(Define.EVENT_TYPE_UNLOCK == info.type || Define.EVENT_TYPE_SHUTTER == info.type)
                 {
                 } else {
 
-                    if("item" == info.type)
+                    if(Define.EVENT_TYPE_ITEM == info.type)
                     {
                         // 降下作業マニュアル・脱出パス・メモリーシステムソース目の意味を持つメモリーディスク
-                        if(info.effectId == 2
-                            || info.effectId == 3
-                            || info.effectId == 99)
+                        if(info.effectId == Define.ITEM_TRANSCEIVER
+                            || info.effectId == Define.ITEM_STAFFROOM_KEY
+                            || info.effectId == Define.ITEM_BATTERY)
                         {
                             // イベント名をそのまま表示
                         } else {
@@ -798,7 +798,7 @@ public class MainManageController : MonoBehaviour {
             {
                 eventCnt++;
 
-                if("unlock" == info.type)
+                if(Define.EVENT_TYPE_UNLOCK == info.type)
                 {
                     // アンロックだったら表示
                     dispNewMsg += info.eventName;
@@ -808,7 +808,7 @@ public class MainManageController : MonoBehaviour {
                         dispNewMsg += "\n";
                     }
                 }
-                else if("shutter" == info.type)
+                else if(Define.EVENT_TYPE_SHUTTER == info.type)
                 {
                     //シャッター
                     dispNewMsg = "<color=red>ギャラリー・エントランス</color>の\nシャッターが開きました";
@@ -829,7 +829,7 @@ public class MainManageController : MonoBehaviour {
             switch(info.type)
             {
                 // 解除
-                case "unlock":
+                case Define.EVENT_TYPE_UNLOCK:
 
                     GameObject rObjUnLock = FindRoomObj(info.effectId);
                     
@@ -849,13 +849,13 @@ public class MainManageController : MonoBehaviour {
                     break;
                 
                 // アイテム
-                case "item":
+                case Define.EVENT_TYPE_ITEM:
 
                     ExcelGameData.ItemInfo info2 = ExcelDataController.GetInstance().GetItemByItemId(info.effectId);
 
                     // Item 99 is placed at every battery point listed for this event, each with a
                     // small tap icon. FindRoomObj can return null here and it is not checked.
-                    if(info2.itemId == 99)
+                    if(info2.itemId == Define.ITEM_BATTERY)
                     {
                         List<ExcelGameData.BatteryInfo> batList = ExcelDataController.GetInstance().GetBatteryListById(info.eventId);
 
@@ -885,7 +885,7 @@ public class MainManageController : MonoBehaviour {
 
                     // Items 1 to 3 sit at fixed spots. Any other item drops at one of three spots,
                     // chosen once and stored so replays and reloads reuse it.
-                    if(info2.itemId == 1 || info2.itemId == 2 || info2.itemId == 3)
+                    if(info2.itemId == Define.ITEM_SPOTLIGHT || info2.itemId == Define.ITEM_TRANSCEIVER || info2.itemId == Define.ITEM_STAFFROOM_KEY)
                     {
                         GameObject rObjElem = FindRoomObj(info2.roomId);
 
@@ -951,7 +951,7 @@ public class MainManageController : MonoBehaviour {
                     break;
                 
                 // ライト
-                case "light":
+                case Define.EVENT_TYPE_LIGHT:
 
                     GameObject rObjLight = FindRoomObj(info.effectId);
 
@@ -979,9 +979,9 @@ public class MainManageController : MonoBehaviour {
                     break;
 
                 // ステルス敵ポップアップ
-                case "enemy":
+                case Define.EVENT_TYPE_ENEMY:
 
-                    if(info.effectId == 3)
+                    if(info.effectId == Define.ENEMY_3_STEALTH)
                     {
                         // The stealth help popup appears five seconds after a chapter that
                         // includes enemy 3.
@@ -991,7 +991,7 @@ public class MainManageController : MonoBehaviour {
                     break;
 
                 // 死体
-                case "death":
+                case Define.EVENT_TYPE_DEATH_ROOM:
 
                     GameObject rObjDeath = FindRoomObj(info.effectId);
                     
@@ -1017,7 +1017,7 @@ public class MainManageController : MonoBehaviour {
                     
                     break;
 
-                case "shutter":
+                case Define.EVENT_TYPE_SHUTTER:
 
                     GameObject rObjShutter = FindRoomObj(info.effectId);
                     
@@ -1103,14 +1103,14 @@ public class MainManageController : MonoBehaviour {
             enemyObj.GetComponent<EnemyController>().DestroyThis();
         }
 
-        PlayerDataController.GetInstance().currentScene = 3;
+        PlayerDataController.GetInstance().currentScene = Define.SCENE_MAIN;
         StartFieldBgm();
 
         PlayerDataController.GetInstance().deathFlg = false;
 
-        // Continuing costs 5 magazines and gives 200 battery.
-        PlayerDataController.GetInstance().SubMagCount(5);
-        PlayerDataController.GetInstance().BatteryPlus(200.0f);
+        // Continuing costs CONTINUE_MAG_COUNT magatama and gives a full battery.
+        PlayerDataController.GetInstance().SubMagCount(Define.CONTINUE_MAG_COUNT);
+        PlayerDataController.GetInstance().BatteryPlus(Define.BATTERY_MAX);
 
         // マガジンカウント更新
         canvasUI.GetComponent<UIManageView>().InitMagCount();
@@ -1175,22 +1175,22 @@ public class MainManageController : MonoBehaviour {
         
         // イベント初期化
         // チュートリアルキー起動
-        if(!PlayerDataController.GetInstance().CheckHasItem(1))
+        if(!PlayerDataController.GetInstance().CheckHasItem(Define.ITEM_SPOTLIGHT))
         {
-            ExcelGameData.ItemInfo chutInfo = ExcelDataController.GetInstance().GetItemByItemId(1);
+            ExcelGameData.ItemInfo chutInfo = ExcelDataController.GetInstance().GetItemByItemId(Define.ITEM_SPOTLIGHT);
             
             GameObject obj = _itemFactory.CreateItemObject(chutInfo.itemId);
-            GameObject rObj = FindRoomObj(2);
+            GameObject rObj = FindRoomObj(Define.ROOM_ENTRANCE);
             obj.transform.SetParent (rObj.transform, false);
             obj.GetComponent<ItemObjectView>().itemInfo = chutInfo;
             obj.transform.position = chutInfo.pos;
         }
 
         // 解除
-        GameObject roomObjUlk = FindRoomObj(5);
+        GameObject roomObjUlk = FindRoomObj(Define.ROOM_KITCHEN);
         
-        // FindRoomObj(5) is not null checked here. This door's lock value of 4 differs from the 98
-        // that DefaultObjectRoom set just before it.
+        // The kitchen room found here is not null checked. This door's lock value of 4 differs from
+        // the 98 that DefaultObjectRoom set just before it.
         foreach(Transform child in roomObjUlk.transform)
         {
             if(child.gameObject.tag.Equals("Door"))
@@ -1200,12 +1200,12 @@ public class MainManageController : MonoBehaviour {
         }
         
         // シャッター閉める
-        CloseRoomShutter(2);
-        CloseRoomShutter(6);
+        CloseRoomShutter(Define.ROOM_ENTRANCE);
+        CloseRoomShutter(Define.ROOM_GALLERY);
         
         // 禁則隠す
-        HideRoomProhibit(3);
-        HideRoomProhibit(11);
+        HideRoomProhibit(Define.ROOM_DINING);
+        HideRoomProhibit(Define.ROOM_WAITING);
         // Doors are closed after the lock states are set, and all lights are relit after the
         // chapter changes.
         CloseDoorAllRoom();
@@ -1243,7 +1243,7 @@ public class MainManageController : MonoBehaviour {
         canvasUI.GetComponent<UIManageView>().InitDispQuest();
         
         // ゾンビ降臨
-        CreateEnemy(1);
+        CreateEnemy(Define.ENEMY_1_NORMAL);
 
         // スキップテキスト消す
         canvasUI.GetComponent<UIManageView>().DispSkipTutorialText(false);
@@ -1284,19 +1284,19 @@ public class MainManageController : MonoBehaviour {
         int hasCnt = PlayerDataController.GetInstance().GetHasMemoryItemData().Count;
         
         // 1訓練新規
-        if(11 >= hasCnt)
+        if(Define.ED_MEMORY_COUNT_1 >= hasCnt)
         {
-            return 3;
+            return Define.FULLSCREEN_EVENT_ED_BAD;
         } 
         // 2特訓理解
-        else if(21 >= hasCnt)
+        else if(Define.ED_MEMORY_COUNT_2 >= hasCnt)
         {
-            return 2;
+            return Define.FULLSCREEN_EVENT_ED_NORMAL;
         } 
         // 3ルナー開発
         else 
         {
-            return 1;
+            return Define.FULLSCREEN_EVENT_ED_BEST;
         }
     }
 
@@ -1334,7 +1334,7 @@ public class MainManageController : MonoBehaviour {
         canvasUI.GetComponent<UIManageView>().InitMagCount();
 
         // SE
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("22", 0.0f);
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_GET_MAG, 0.0f);
     }
 
     /* -----------------------------------------------------
@@ -1373,7 +1373,7 @@ public class MainManageController : MonoBehaviour {
     {
         // Config 2 switches both sound effect sources fully on or off, and config 1 does the same
         // for the interference source.
-        if((bool)PlayerDataController.GetInstance().GetConfigData(2))
+        if((bool)PlayerDataController.GetInstance().GetConfigData(Define.CONFIG_KEY_SE))
         {
             SingletonMonoBehaviour<AudioManager>.Instance.AttachSESource.volume = 1.0f;
             SingletonMonoBehaviour<AudioManager>.Instance.AttachPlayerSESource.volume = 1.0f;
@@ -1384,7 +1384,7 @@ public class MainManageController : MonoBehaviour {
             SingletonMonoBehaviour<AudioManager>.Instance.AttachPlayerSESource.volume = 0.0f;
         }
 
-        if((bool)PlayerDataController.GetInstance().GetConfigData(1))
+        if((bool)PlayerDataController.GetInstance().GetConfigData(Define.CONFIG_KEY_BGM))
         {
             SingletonMonoBehaviour<AudioManager>.Instance.AttachTransSource.volume = 1.0f;
         }
@@ -1397,29 +1397,29 @@ public class MainManageController : MonoBehaviour {
         {
             // チュートリアル
             case 0:
-                SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM("05", 0.9f);
+                SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM(Define.BGM_WAVE, AudioManager.BGM_FADE_SPEED_RATE_HIGH);
                 break;
             
             // 無人船内探索
             case 1:
             case 2:
-                SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM("02", 0.9f);
+                SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM(Define.BGM_NORMAL, AudioManager.BGM_FADE_SPEED_RATE_HIGH);
                 break;
             
             // 電波干渉
             case 3:
             case 4:
-                SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM("03", 0.9f);
+                SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM(Define.BGM_NORMAL_2, AudioManager.BGM_FADE_SPEED_RATE_HIGH);
                 break;
             
             // ガチャニスト
             case 5:
             case 6:
-                SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM("04", 0.9f);
+                SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM(Define.BGM_NORMAL_3, AudioManager.BGM_FADE_SPEED_RATE_HIGH);
                 break;
             
             default:
-                SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM("05", 0.9f);
+                SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM(Define.BGM_WAVE, AudioManager.BGM_FADE_SPEED_RATE_HIGH);
                 break;
         }
     }
@@ -1483,7 +1483,7 @@ public class MainManageController : MonoBehaviour {
                 StopCoroutine("CoroutineDeathCount");
 
                 // 敵降臨
-                CreateEnemy(4);
+                CreateEnemy(Define.ENEMY_4_DEATH);
             }
 
             countDown--;

@@ -34,7 +34,7 @@ public class MobileController : MonoBehaviour {
 	public void StartVibration()
 	{
 		// Config setting 3 gates vibration; with it off the call does nothing.
-		if((bool)PlayerDataController.GetInstance().GetConfigData(3))
+		if((bool)PlayerDataController.GetInstance().GetConfigData(Define.CONFIG_KEY_VIB))
 		Handheld.Vibrate();
 	}
 }

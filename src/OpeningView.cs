@@ -20,7 +20,7 @@ public class OpeningView : MonoBehaviour {
 
         _msg = transform.FindChild("Message").gameObject;
         // List id 0 holds the opening pages. Play stays paused until the last page passes.
-        opList = ExcelDataController.GetInstance().GetOpEdListById(0);
+        opList = ExcelDataController.GetInstance().GetOpEdListById(Define.FULLSCREEN_EVENT_OP);
         PlayerDataController.GetInstance().pauseSts = true;
         _nowPage = 1;
         DispPageInfo(_nowPage - 1);
@@ -34,7 +34,7 @@ public class OpeningView : MonoBehaviour {
 
     /// <summary>
     /// Destroy is deferred to the end of the frame, so the later lines still run: they unpause,
-    /// show the tutorial popup and set currentScene to 3.
+    /// show the tutorial popup and set currentScene to SCENE_MAIN.
     /// </summary>
     private void FinishOpening()
     {
@@ -42,7 +42,7 @@ public class OpeningView : MonoBehaviour {
         PlayerDataController.GetInstance().pauseSts = false;
         _umView.DispTutorialPopup();
 
-        PlayerDataController.GetInstance().currentScene = 3;
+        PlayerDataController.GetInstance().currentScene = Define.SCENE_MAIN;
 
     }
 

@@ -30,7 +30,7 @@ public class PlayerDataController : MonoBehaviour {
     private float _battery = 0; //バッテリー残量
     [SerializeField] //インスペクタ
     private int _chapter = 0; //章
-    private int _savePossible = 3; //セーブ可能回数
+    private int _savePossible = Define.SAVE_COUNT; //セーブ可能回数
     [SerializeField] //インスペクタ
     private int _freeMag = 0; //無料マグ所持数
     [SerializeField] //インスペクタ
@@ -50,13 +50,13 @@ public class PlayerDataController : MonoBehaviour {
     private Dictionary<int, int> _itemPosIdxList = new Dictionary<int, int>(); //アイテムの位置情報
     [SerializeField] //インスペクタ
     private Dictionary<int, object> _configData = new Dictionary<int, object>() { //コンフィグデータ
-        {1,true},    //BGM
-        {2,true},    //SE
-        {3,true},    //Voice
-        {4,false},    //振動
-        {5,0.5f},    //振動の強さ
-        {6,true},    //操作A
-        {7,false}    //操作B
+        {Define.CONFIG_KEY_BGM,true},
+        {Define.CONFIG_KEY_SE,true},
+        {Define.CONFIG_KEY_VIB,true},
+        {Define.CONFIG_KEY_INVERT,false},
+        {Define.CONFIG_KEY_CAMERA,0.5f},
+        {Define.CONFIG_KEY_RETICLE,true},
+        {Define.CONFIG_KEY_BATTERY,false}
     };
     [SerializeField] //インスペクタ
     private List<int> _tutorialData = new List<int>(); //チュートリアルのリスト
@@ -294,8 +294,8 @@ public class PlayerDataController : MonoBehaviour {
     public bool GetItem(int itemId)
     {
         //マグ(回復対象)は所持制限なし
-        if (itemId == 99) {
-            BatteryPlus(200.0f);
+        if (itemId == Define.ITEM_BATTERY) {
+            BatteryPlus(Define.BATTERY_MAX);
         } else {
             //所持していなかったら所持アイテムに登録
             if (!CheckHasItem(itemId)) {
@@ -350,7 +350,7 @@ public class PlayerDataController : MonoBehaviour {
         // ローカルコピー
         foreach (int k in _hasItemData) {
             // 1,2,3(透視・ライト・マグ)以外のIDを対象リストにコピー
-            if (1 != k && 2 != k && 3 != k) {
+            if (Define.ITEM_SPOTLIGHT != k && Define.ITEM_TRANSCEIVER != k && Define.ITEM_STAFFROOM_KEY != k) {
                 ret.Add(k);
             }
         }
@@ -382,8 +382,8 @@ public class PlayerDataController : MonoBehaviour {
     {
         _battery = _battery + v;
         // Clamps at 200; for example 199 plus 2 gives 200.
-        if (200.0f < _battery) {
-            _battery = 200.0f;
+        if (Define.BATTERY_MAX < _battery) {
+            _battery = Define.BATTERY_MAX;
         }
 
         return _battery;
@@ -440,8 +440,8 @@ public class PlayerDataController : MonoBehaviour {
     {
         _savePossible = _savePossible + s;
         // Clamps at 99; for example 98 plus 3 gives 99.
-        if (99 < _savePossible) {
-            _savePossible = 99;
+        if (Define.MAX_SAVE_COUNT < _savePossible) {
+            _savePossible = Define.MAX_SAVE_COUNT;
         }
 
         return _savePossible;
@@ -518,13 +518,13 @@ public class PlayerDataController : MonoBehaviour {
     {
         int cnt = 0;
         //合計
-        if (0 == type) {
+        if (Define.MAG_TYPE_BOTH == type) {
             cnt = _freeMag + _payMag;
         //無料
-        } else if (1 == type) {
+        } else if (Define.MAG_TYPE_FREE == type) {
             cnt = _freeMag;
         //有料
-        } else if(2 == type) {
+        } else if(Define.MAG_TYPE_PAY == type) {
             cnt = _payMag;
         }
         return cnt;
@@ -533,9 +533,9 @@ public class PlayerDataController : MonoBehaviour {
     //マグ数設定(ロード用)
     public void SetMagCount(int type, int cnt)
     {
-        if (1 == type) {
+        if (Define.MAG_TYPE_FREE == type) {
             _freeMag = cnt;
-        } else if (2 == type) {
+        } else if (Define.MAG_TYPE_PAY == type) {
             _payMag = cnt;
         }
     }
@@ -543,16 +543,16 @@ public class PlayerDataController : MonoBehaviour {
     //マグ追加
     public void PlusMagCount(int type, int cnt)
     {
-        if (1 == type) {
+        if (Define.MAG_TYPE_FREE == type) {
             _freeMag = _freeMag + cnt;
             // The combined free plus paid count may not pass 99; an addition that would overflow
             // is undone whole, not partially applied. For example 95 held plus 10 leaves 95.
-            if(_freeMag + _payMag > 99) {
+            if(_freeMag + _payMag > Define.MAX_MAG_COUNT) {
                 _freeMag -= cnt;
             }
-        } else if (2 == type) {
+        } else if (Define.MAG_TYPE_PAY == type) {
             _payMag = _payMag + cnt;
-            if (_freeMag + _payMag > 99) {
+            if (_freeMag + _payMag > Define.MAX_MAG_COUNT) {
                 _payMag -= cnt;
             }
         }
@@ -643,12 +643,12 @@ public class PlayerDataController : MonoBehaviour {
         statusLight = false;
         statusTrans = false;
         // A reset starts with a full battery of 200, while first startup starts at 100.
-        _battery = 200;
+        _battery = Define.BATTERY_MAX;
         _deathFlg = false;
         _hasItemData.Clear();
         _alreadyItemData.Clear();
         _itemPosIdxList.Clear();
-        _savePossible = 3;
+        _savePossible = Define.SAVE_COUNT;
         _freeMag = 0;
         _chapter = 0;
         _walkDist = 0.0f;
@@ -709,7 +709,7 @@ public class PlayerDataController : MonoBehaviour {
         _movieFlg = false;
 
         //それ以外
-        currentScene = 1;
+        currentScene = Define.SCENE_TITLE;
         pauseSts = false;
         tutorialSts = true;
         clearSts = false;
@@ -717,7 +717,7 @@ public class PlayerDataController : MonoBehaviour {
         statusTrans = false;
         // Starting battery is 100, half the 200 cap.
         _battery = 100;
-        _savePossible = 3;
+        _savePossible = Define.SAVE_COUNT;
         _freeMag = 0;
         _saveTimeSec = 0;
         _currentRoom = 1;
@@ -734,14 +734,14 @@ public class PlayerDataController : MonoBehaviour {
         _adsSts = false;
 
         //それ以外
-        currentScene = 1;
+        currentScene = Define.SCENE_TITLE;
         pauseSts = false;
         tutorialSts = true;
         clearSts = false;
         statusLight = false; 
         statusTrans = false;
         _battery = 100;
-        _savePossible = 3;
+        _savePossible = Define.SAVE_COUNT;
         _freeMag = 0;
         _saveTimeSec = 0;
         _currentRoom = 1;

@@ -28,11 +28,11 @@ public class PopupBaseView : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Plays sound "15", then removes the popup.
+    /// Plays SE_UI_CLOSE, then removes the popup.
     /// </summary>
     public virtual void ClickCloseButton()
     {
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("15", 0);
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_CLOSE, 0);
 
         Destroy(this.gameObject);
     }

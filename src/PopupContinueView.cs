@@ -27,7 +27,7 @@ public class PopupContinueView : PopupBaseView {
         _mmc = GameObject.Find("MainManageController").gameObject.GetComponent<MainManageController>();
 
         _count = transform.FindChild("Frame/Count").gameObject;
-        _count.GetComponent<Text>().text = PlayerDataController.GetInstance().GetMagCount(0).ToString();
+        _count.GetComponent<Text>().text = PlayerDataController.GetInstance().GetMagCount(Define.MAG_TYPE_BOTH).ToString();
     }
 
     /**
@@ -35,8 +35,8 @@ public class PopupContinueView : PopupBaseView {
      */
     public void ClickCommit() {
         // マガタマが足りない場合は購入画面へ
-        if (Define.CONTINUE_MAG_COUNT > PlayerDataController.GetInstance().GetMagCount(0)) {
-            SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("14");
+        if (Define.CONTINUE_MAG_COUNT > PlayerDataController.GetInstance().GetMagCount(Define.MAG_TYPE_BOTH)) {
+            SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_OPEN);
             // As in PopupSaveView, this popup goes before the next one opens; the game-over popup
             // stays beneath.
             Destroy(this.gameObject);
@@ -57,7 +57,7 @@ public class PopupContinueView : PopupBaseView {
     public override void ClickCloseButton() {
         // The game-over popup beneath keeps play paused.
         Destroy(this.gameObject);
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("15");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_CLOSE);
     }
 
     public delegate void MagatamaPurchaseCallBack();

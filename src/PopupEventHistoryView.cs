@@ -35,6 +35,6 @@ public class PopupEventHistoryView : PopupBaseView {
     public override void ClickCloseButton() {
         Destroy(this.gameObject);
         PlayerDataController.GetInstance().pauseSts = false;
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("15");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_CLOSE);
     }
 }

@@ -51,6 +51,6 @@ public class PopupGameOverConfirmView : PopupBaseView {
     public override void ClickCloseButton() {
         // The game-over popup beneath keeps play paused.
         Destroy(this.gameObject);
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("15");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_CLOSE);
     }
 }

@@ -43,7 +43,7 @@ public class PopupGameOverView : PopupBaseView {
      * つづける
      */
     public void ClickContinue() {
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("14");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_OPEN);
         continueMethod();
     }
 
@@ -51,7 +51,7 @@ public class PopupGameOverView : PopupBaseView {
      * タイトルへ戻る
      */
     public void ClickBackTitle() {
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("14");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_OPEN);
         confirmMethod(1);
     }
 
@@ -59,7 +59,7 @@ public class PopupGameOverView : PopupBaseView {
      * 最初から
      */
     public void ClickRestart() {
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("14");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_OPEN);
         confirmMethod(2);
     }
 
@@ -67,7 +67,7 @@ public class PopupGameOverView : PopupBaseView {
      * ロード
      */
     public void ClickLoad() {
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("14");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_OPEN);
         loadMethod();
     }
 

@@ -62,7 +62,7 @@ public class PopupItemListView : PopupBaseView {
         PlayerDataController.GetInstance().UpdateAlreadyItem(info.itemId);
         _umView.UpdateDispUI();
 
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("14");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_OPEN);
     }
 
     /**
@@ -71,6 +71,6 @@ public class PopupItemListView : PopupBaseView {
     public override void ClickCloseButton() {
         Destroy(this.gameObject);
         PlayerDataController.GetInstance().pauseSts = false;
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("15");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_CLOSE);
     }
 }

@@ -58,6 +58,6 @@ public class PopupLoadConfirmView : PopupBaseView {
     public override void ClickCloseButton() {
         // The game-over popup beneath keeps play paused.
         Destroy(this.gameObject);
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("15");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_CLOSE);
     }
 }

@@ -28,7 +28,7 @@ public class PopupMagatamaView : PopupBaseView {
         batteryPurchaseMethod = cb3;
 
         _count = transform.FindChild("Frame/Count").gameObject;
-        _count.GetComponent<Text>().text = PlayerDataController.GetInstance().GetMagCount(0).ToString();
+        _count.GetComponent<Text>().text = PlayerDataController.GetInstance().GetMagCount(Define.MAG_TYPE_BOTH).ToString();
     }
 
     /**
@@ -37,7 +37,7 @@ public class PopupMagatamaView : PopupBaseView {
     public void ClickMagatama() {
         // As in PopupSaveView: this popup goes first and the pause is left on for the popup
         // that the callback opens, whose close releases it.
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("14");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_OPEN);
         Destroy(this.gameObject);
         magatamaPurchaseMethod();
     }
@@ -46,7 +46,7 @@ public class PopupMagatamaView : PopupBaseView {
      * セーブ購入画面を表示
      */
     public void ClickSave() {
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("14");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_OPEN);
         Destroy(this.gameObject);
         savePurchaseMethod();
     }
@@ -55,7 +55,7 @@ public class PopupMagatamaView : PopupBaseView {
      * バッテリー購入画面を表示
      */
     public void ClickBattery() {
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("14");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_OPEN);
         Destroy(this.gameObject);
         batteryPurchaseMethod();
     }
@@ -66,7 +66,7 @@ public class PopupMagatamaView : PopupBaseView {
     public override void ClickCloseButton() {
         Destroy(this.gameObject);
         PlayerDataController.GetInstance().pauseSts = false;
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("15");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_CLOSE);
     }
 
     public delegate void MagatamaPurchaseCallBack();

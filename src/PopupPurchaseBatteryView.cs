@@ -51,7 +51,7 @@ public class PopupPurchaseBatteryView : PopupBaseView {
         _notEnough = transform.FindChild("Frame/NotEnough").gameObject;
 
         // PURCHASE_MAG_BATTERY magatama fill the battery up to BATTERY_MAX.
-        _bMagCount = PlayerDataController.GetInstance().GetMagCount(0);
+        _bMagCount = PlayerDataController.GetInstance().GetMagCount(Define.MAG_TYPE_BOTH);
         _aMagCount = _bMagCount - Define.PURCHASE_MAG_BATTERY;
         _beforeMag.transform.FindChild("Count").gameObject.GetComponent<Text>().text = _bMagCount.ToString();
 
@@ -104,6 +104,6 @@ public class PopupPurchaseBatteryView : PopupBaseView {
     public override void ClickCloseButton() {
         Destroy(this.gameObject);
         PlayerDataController.GetInstance().pauseSts = false;
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("15");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_CLOSE);
     }
 }

@@ -36,6 +36,6 @@ public class PopupPurchaseMagatamaView : PopupBaseView {
         if (PlayerDataController.GetInstance().currentScene == Define.SCENE_MAIN) {
             PlayerDataController.GetInstance().pauseSts = false;
         }
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("15");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_CLOSE);
     }
 }

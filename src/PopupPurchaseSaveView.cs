@@ -53,7 +53,7 @@ public class PopupPurchaseSaveView : PopupBaseView {
 
         // Two magatama buy one save, so the after count is the current count minus 2; for example
         // 5 becomes 3, and 1 becomes -1.
-        _bMagCount = PlayerDataController.GetInstance().GetMagCount(0);
+        _bMagCount = PlayerDataController.GetInstance().GetMagCount(Define.MAG_TYPE_BOTH);
         _aMagCount = _bMagCount - 2;
         _beforeMag.transform.FindChild("Count").gameObject.GetComponent<Text>().text = _bMagCount.ToString();
 
@@ -75,8 +75,8 @@ public class PopupPurchaseSaveView : PopupBaseView {
         }
 
         //　セーブ回数が満タンの場合
-        if (99 < _aSaveCount) {
-            _afterSave.transform.FindChild("Count").gameObject.GetComponent<Text>().text = 99.ToString();
+        if (Define.MAX_SAVE_COUNT < _aSaveCount) {
+            _afterSave.transform.FindChild("Count").gameObject.GetComponent<Text>().text = Define.MAX_SAVE_COUNT.ToString();
             _afterSave.transform.FindChild("Count").gameObject.GetComponent<Text>().color = Color.red;
             _saveBtn.GetComponent<Button>().interactable = false;
         } else {
@@ -101,7 +101,7 @@ public class PopupPurchaseSaveView : PopupBaseView {
         // values just stored.
         PlayerDataController.GetInstance().SaveCountPlus(1);
         _umView.InitSaveCount();
-        PlayerDataController.GetInstance().SubMagCount(2);
+        PlayerDataController.GetInstance().SubMagCount(Define.PURCHASE_MAG_SAVE);
         _umView.InitMagCount();
     }
 
@@ -113,6 +113,6 @@ public class PopupPurchaseSaveView : PopupBaseView {
         // PopupSaveView has destroyed itself.
         Destroy(this.gameObject);
         PlayerDataController.GetInstance().pauseSts = false;
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("15");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_CLOSE);
     }
 }

@@ -62,7 +62,7 @@ public class PopupSaveView : PopupBaseView {
      * イベントログ閲覧画面を表示
      */
     public void ClickEventHistory() {
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("14");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_OPEN);
         // Destroy the popup before invoking the callback, so the next screen opens without this
         // one still in place. The callbacks are required, since calling a null one would throw.
         Destroy(this.gameObject);
@@ -72,7 +72,7 @@ public class PopupSaveView : PopupBaseView {
      * セーブ購入確認画面を表示
      */
     public void ClickPurchaseSave() {
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("14");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_OPEN);
         Destroy(this.gameObject);
         savePurchaseMethod();
     }
@@ -93,7 +93,7 @@ public class PopupSaveView : PopupBaseView {
         mmc.canvasUI.GetComponent<UIManageView>().InitSaveCount();
         SaveLoadController.GetInstance().ManualSave();
 
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("16");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_FILE);
         ClickCloseButton();
     }
 
@@ -103,7 +103,7 @@ public class PopupSaveView : PopupBaseView {
     public override void ClickCloseButton() {
         Destroy(this.gameObject);
         PlayerDataController.GetInstance().pauseSts = false;
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("15");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_CLOSE);
     }
 
     public delegate void EventLogCallBack();

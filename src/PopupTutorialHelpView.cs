@@ -38,23 +38,23 @@ public class PopupTutorialHelpView : PopupBaseView {
         Sprite[] sprites = Resources.LoadAll<Sprite>("Atlas/TutorialAtlas");
         PlayerDataController.GetInstance().SetTutorialDataById(ty);
         switch (ty) {
-            case 1:
+            case Define.TUTORIAL_ENEMY:
                 _title.GetComponent<Text>().text = "グーリアンとの遭遇";
                 _image.GetComponent<Image>().sprite = Array.Find(sprites, (sprite) => sprite.name.Equals("tutorial_enemy"));
                 break;
-            case 2:
+            case Define.TUTORIAL_ITEM:
                 _title.GetComponent<Text>().text = "メモリーアイテムとは";
                 _image.GetComponent<Image>().sprite = Array.Find(sprites, (sprite) => sprite.name.Equals("tutorial_item"));
                 break;
-            case 3:
+            case Define.TUTORIAL_SAVE:
                 _title.GetComponent<Text>().text = "セーブの重要性";
                 _image.GetComponent<Image>().sprite = Array.Find(sprites, (sprite) => sprite.name.Equals("tutorial_save"));
                 break;
-            case 4:
+            case Define.TUTORIAL_PROHIBITION:
                 _title.GetComponent<Text>().text = "異様な雰囲気";
                 _image.GetComponent<Image>().sprite = Array.Find(sprites, (sprite) => sprite.name.Equals("tutorial_prohibition"));
                 break;
-            case 5:
+            case Define.TUTORIAL_STEALTH:
                 _title.GetComponent<Text>().text = "危険なグーリアン";
                 _image.GetComponent<Image>().sprite = Array.Find(sprites, (sprite) => sprite.name.Equals("tutorial_stealth"));
                 break;
@@ -70,15 +70,15 @@ public class PopupTutorialHelpView : PopupBaseView {
         // Only type 2, the memory item help, chains into a follow-up popup about saving. Every
         // other type simply closes.
         switch (_helpType) {
-            case 1:
+            case Define.TUTORIAL_ENEMY:
                 break;
-            case 2:
+            case Define.TUTORIAL_ITEM:
                 // セーブ関連を表示
                 _mmc.canvasUI.GetComponent<UIManageView>().DispPopupHelpSave();
                 break;
-            case 3:
+            case Define.TUTORIAL_SAVE:
                 break;
-            case 4:
+            case Define.TUTORIAL_PROHIBITION:
                 break;
         }
 

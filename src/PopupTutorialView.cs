@@ -42,7 +42,7 @@ public class PopupTutorialView : PopupBaseView {
             // Players who have never died get the movement and red book guidance. Everyone else
             // gets a random tip.
             if (0 == PlayerDataController.GetInstance().GetTotalDeath()) {
-                _mmc.canvasUI.GetComponent<UIManageView>().SetDispEvent("まずは移動とカメラ操作に慣れましょう\n遠くにある赤い本に近づいてタップで調べましょう");
+                _mmc.canvasUI.GetComponent<UIManageView>().SetDispEvent(Define.MESSAGE_MINI_TUTORIAL);
             } else {
                 _mmc.canvasUI.GetComponent<UIManageView>().SetDispTips();
             }

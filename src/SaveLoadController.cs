@@ -75,7 +75,7 @@ public class SaveLoadController : MonoBehaviour
         pd.battery = PlayerDataController.GetInstance().BatteryGet(); //バッテリー残量
         pd.chapter = PlayerDataController.GetInstance().GetChapter(); //章
         pd.savePossible = PlayerDataController.GetInstance().SaveCountGet(); //セーブ可能回数
-        pd.freeMag = PlayerDataController.GetInstance().GetMagCount(1); //無料マグ所持数
+        pd.freeMag = PlayerDataController.GetInstance().GetMagCount(Define.MAG_TYPE_FREE); //無料マグ所持数
         pd.saveTimeSec = PlayerDataController.GetInstance().GetSaveTime(); //セーブ時のプレイ時間（秒）
         pd.walkDist = PlayerDataController.GetInstance().GetWalkDist(); //移動距離
         pd.currentRoom = PlayerDataController.GetInstance().GetCurrentRoom(); //現在部屋
@@ -136,7 +136,7 @@ public class SaveLoadController : MonoBehaviour
             PlayerDataController.GetInstance().BatterySet(pd.battery); //バッテリー残量
             PlayerDataController.GetInstance().SetChapter(pd.chapter); //章
             PlayerDataController.GetInstance().SaveCountSet(pd.savePossible); //セーブ可能回数
-            PlayerDataController.GetInstance().SetMagCount(1,pd.freeMag); //無料マグ所持数
+            PlayerDataController.GetInstance().SetMagCount(Define.MAG_TYPE_FREE,pd.freeMag); //無料マグ所持数
             PlayerDataController.GetInstance().SetSaveTime(pd.saveTimeSec); //セーブ時のプレイ時間（秒）
             PlayerDataController.GetInstance().SetWalkDist(pd.walkDist); //移動距離
             PlayerDataController.GetInstance().SetCurrentRoom(pd.currentRoom); //現在部屋
@@ -207,7 +207,7 @@ public class SaveLoadController : MonoBehaviour
         pd.userId = PlayerDataController.GetInstance().userId; //ユーザーid
         pd.loginHash = PlayerDataController.GetInstance().loginHash; //ログイン認証キー
         pd.adsSts = PlayerDataController.GetInstance().adsSts; //広告フラグ
-        pd.payMag = PlayerDataController.GetInstance().GetMagCount(2); //有料マグ所持数
+        pd.payMag = PlayerDataController.GetInstance().GetMagCount(Define.MAG_TYPE_PAY); //有料マグ所持数
         pd.totalDeathCount = PlayerDataController.GetInstance().GetTotalDeath(); //累計死亡回数
         pd.movieFlg = PlayerDataController.GetInstance().movieFlg; // 動画フラグ
         // The date is written with a fixed pattern and read back with DateTime.Parse, which
@@ -244,7 +244,7 @@ public class SaveLoadController : MonoBehaviour
             PlayerDataController.GetInstance().userId = pd.userId;
             PlayerDataController.GetInstance().loginHash = pd.loginHash;
             PlayerDataController.GetInstance().adsSts = pd.adsSts;
-            PlayerDataController.GetInstance().SetMagCount(2, pd.payMag); //有料マグ所持数
+            PlayerDataController.GetInstance().SetMagCount(Define.MAG_TYPE_PAY, pd.payMag); //有料マグ所持数
             PlayerDataController.GetInstance().SetTotalDeath(pd.totalDeathCount); //累計死亡回数
             PlayerDataController.GetInstance().movieFlg = pd.movieFlg; // 動画フラグ
             PlayerDataController.GetInstance().movieRecovTime = System.DateTime.Parse(pd.movieRecovTimeStr); // 動画回復時間
@@ -255,9 +255,9 @@ public class SaveLoadController : MonoBehaviour
             Dictionary<int, object> dictTemp = new Dictionary<int, object>();
             foreach (var p in dictConf)
             {
-                // Key 5 is the only float setting; every other key is parsed as a bool, so a new
-                // non-bool setting needs its own branch here.
-                if(5 == int.Parse(p.Key)) {
+                // The camera setting is the only float; every other key is parsed as a bool, so a
+                // new non-bool setting needs its own branch here.
+                if(Define.CONFIG_KEY_CAMERA == int.Parse(p.Key)) {
                     float fValue = float.Parse(p.Value);
                     dictTemp.Add(int.Parse(p.Key), fValue);
                 } else {
@@ -304,7 +304,7 @@ public class SaveLoadController : MonoBehaviour
         pd.battery = PlayerDataController.GetInstance().BatteryGet(); //バッテリー残量
         pd.chapter = PlayerDataController.GetInstance().GetChapter(); //章
         pd.savePossible = PlayerDataController.GetInstance().SaveCountGet(); //セーブ可能回数
-        pd.freeMag = PlayerDataController.GetInstance().GetMagCount(1); //無料マグ所持数
+        pd.freeMag = PlayerDataController.GetInstance().GetMagCount(Define.MAG_TYPE_FREE); //無料マグ所持数
         pd.saveTimeSec = PlayerDataController.GetInstance().GetSaveTime(); //セーブ時のプレイ時間（秒）
         pd.walkDist = PlayerDataController.GetInstance().GetWalkDist(); //移動距離
         // Unlike the manual save, the current room is not written to the automatic save.
@@ -352,7 +352,7 @@ public class SaveLoadController : MonoBehaviour
             PlayerDataController.GetInstance().BatterySet(pd.battery); //バッテリー残量
             PlayerDataController.GetInstance().SetChapter(pd.chapter); //章
             PlayerDataController.GetInstance().SaveCountSet(pd.savePossible); //セーブ可能回数
-            PlayerDataController.GetInstance().SetMagCount(1, pd.freeMag); //無料マグ所持数
+            PlayerDataController.GetInstance().SetMagCount(Define.MAG_TYPE_FREE, pd.freeMag); //無料マグ所持数
             PlayerDataController.GetInstance().SetSaveTime(pd.saveTimeSec); //セーブ時のプレイ時間（秒）
             PlayerDataController.GetInstance().SetWalkDist(pd.walkDist); //移動距離
             PlayerDataController.GetInstance().SetHasItemData(pd.hasItemData); //所持アイテムリスト

@@ -15,7 +15,7 @@ public class ShutterObjectView : MonoBehaviour {
     {
         isOpen = true;
 
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("24");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_SHUTTER);
     }
 
     /// <summary>

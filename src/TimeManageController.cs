@@ -160,7 +160,7 @@ public class TimeManageController : MonoBehaviour {
             if(PlayerDataController.GetInstance().CheckChapter(chapter))
             {
                 _mmc.StartChapterEvent(chapter);
-                SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("20");
+                SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_TIME_ALERM);
             }
 
             // 敵出現

@@ -153,7 +153,7 @@ public class TitleScreenView : MonoBehaviour {
         Animator anim = GetComponent<Animator>();
         anim.SetBool("flg", true);
         _mmc.canvasUI.GetComponent<UIManageView>().InitMagCount();
-        PlayerDataController.GetInstance().currentScene = 3;
+        PlayerDataController.GetInstance().currentScene = Define.SCENE_MAIN;
         _mmc.StartFieldBgm();
     }
 

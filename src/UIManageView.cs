@@ -133,8 +133,8 @@ public class UIManageView : MonoBehaviour
         // The battery bar is refreshed every frame only while the player holds item 1 or item 2.
         // This is the same condition InitBatterySlider uses to show the bar, so a hidden bar is
         // never written to.
-        if(true == PlayerDataController.GetInstance().CheckHasItem(1) || 
-           true == PlayerDataController.GetInstance().CheckHasItem(2))
+        if(true == PlayerDataController.GetInstance().CheckHasItem(Define.ITEM_SPOTLIGHT) || 
+           true == PlayerDataController.GetInstance().CheckHasItem(Define.ITEM_TRANSCEIVER))
         {
             UpdateBatterySlider();
         }
@@ -197,8 +197,8 @@ public class UIManageView : MonoBehaviour
     /// </summary>
     public void InitBatterySlider()
     {
-        if( false == PlayerDataController.GetInstance().CheckHasItem(1)
-            && false == PlayerDataController.GetInstance().CheckHasItem(2)
+        if( false == PlayerDataController.GetInstance().CheckHasItem(Define.ITEM_SPOTLIGHT)
+            && false == PlayerDataController.GetInstance().CheckHasItem(Define.ITEM_TRANSCEIVER)
           )
         {
             _battery.SetActive( false );
@@ -211,7 +211,7 @@ public class UIManageView : MonoBehaviour
             // Battery is shown as a fraction of 200, so a stored value of 150 gives a slider value
             // of 0.75. Values above 200 or below 0 are passed straight to the Slider, which clamps
             // them to its own range.
-            ratio = PlayerDataController.GetInstance().BatteryGet() / 200f;
+            ratio = PlayerDataController.GetInstance().BatteryGet() / Define.BATTERY_MAX;
             _battery.GetComponent<Slider>().value = ratio;
         }
     }
@@ -238,7 +238,7 @@ public class UIManageView : MonoBehaviour
     /// </summary>
     public void InitDispReticle()
     {
-        bool st = (bool)PlayerDataController.GetInstance().GetConfigData(6);
+        bool st = (bool)PlayerDataController.GetInstance().GetConfigData(Define.CONFIG_KEY_RETICLE);
         if( true == st )
         {
             _reticle.SetActive(true);
@@ -386,7 +386,7 @@ public class UIManageView : MonoBehaviour
     public void InitLightIcon()
     {
         // ライト未所持
-        if ( false == PlayerDataController.GetInstance().CheckHasItem(1) )
+        if ( false == PlayerDataController.GetInstance().CheckHasItem(Define.ITEM_SPOTLIGHT) )
         {
             _lightButton.SetActive(false);
         }
@@ -426,7 +426,7 @@ public class UIManageView : MonoBehaviour
     public void InitTransIcon()
     {
         // 発信機未所持
-        if (false == PlayerDataController.GetInstance().CheckHasItem(2))
+        if (false == PlayerDataController.GetInstance().CheckHasItem(Define.ITEM_TRANSCEIVER))
         {
             _transButton.SetActive(false);
         }
@@ -476,7 +476,7 @@ public class UIManageView : MonoBehaviour
     /// </summary>
     public void InitMagCount()
     {
-        _magaButton.transform.FindChild("Count").gameObject.GetComponent<Text>().text = PlayerDataController.GetInstance().GetMagCount(0).ToString();
+        _magaButton.transform.FindChild("Count").gameObject.GetComponent<Text>().text = PlayerDataController.GetInstance().GetMagCount(Define.MAG_TYPE_BOTH).ToString();
     }
 
     /// <summary>
@@ -662,7 +662,7 @@ public class UIManageView : MonoBehaviour
         InitLightIcon();
 
         // ボタン音再生
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("17");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_TOGGLE);
     }
 
     /// <summary>
@@ -678,7 +678,7 @@ public class UIManageView : MonoBehaviour
         InitTransIcon();
 
         // ボタン音再生
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("17");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_TOGGLE);
     }
 
     /// <summary>
@@ -696,7 +696,7 @@ public class UIManageView : MonoBehaviour
             anim.SetBool("isOpen", false);
 
             // ボタン音再生
-            SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("14");
+            SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_OPEN);
         }
         else
         {
@@ -704,7 +704,7 @@ public class UIManageView : MonoBehaviour
             anim.SetBool("isOpen", true);
 
             // ボタン音再生
-            SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("15");
+            SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_CLOSE);
         }
     }
 
@@ -720,7 +720,7 @@ public class UIManageView : MonoBehaviour
         prb.GetComponent<PopupMapView>().InitDisp();
 
         // ボタン音再生
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("14");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_OPEN);
     }
 
     /// <summary>
@@ -739,7 +739,7 @@ public class UIManageView : MonoBehaviour
         UnityAdsController.GetInstance().ShowRewardedAd();
 
         // ボタン音再生
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("14");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_OPEN);
     }
 
     /// <summary>
@@ -754,7 +754,7 @@ public class UIManageView : MonoBehaviour
         prb.name = "PopupItemList";
 
         // ボタン音再生
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("14");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_OPEN);
     }
 
     /// <summary>
@@ -769,7 +769,7 @@ public class UIManageView : MonoBehaviour
         prb.GetComponent<PopupConfigView>().InitDisp();
 
         // ボタン音再生
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("14");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_OPEN);
     }
 
     /// <summary>
@@ -784,7 +784,7 @@ public class UIManageView : MonoBehaviour
         prb.GetComponent<PopupSaveView>().InitDisp(DispEventLogPopup, DispSavePurchasePopup);
 
         // ボタン音再生
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("14");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_OPEN);
     }
 
     /// <summary>
@@ -799,7 +799,7 @@ public class UIManageView : MonoBehaviour
         prb.GetComponent<PopupMagatamaView>().InitDisp(DispMagaPurchasePopup, DispSavePurchasePopup, DispBatteryPurchasePopup);
 
         // ボタン音再生
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("14");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_OPEN);
     }
 
     /// <summary>
@@ -813,12 +813,12 @@ public class UIManageView : MonoBehaviour
         _mmc.ResetPlayerPotisionSkipTutorial();
 
         // 入手してなければ
-        if(false == PlayerDataController.GetInstance().CheckHasItem( 1 ) )
+        if(false == PlayerDataController.GetInstance().CheckHasItem( Define.ITEM_SPOTLIGHT ) )
         {
             // This grants the light (item 1) and one magatama only if the light is not already
             // held, so skipping the tutorial more than once does not give the reward twice.
-            PlayerDataController.GetInstance().GetItem(1);
-            PlayerDataController.GetInstance().PlusMagCount(1, 1);
+            PlayerDataController.GetInstance().GetItem(Define.ITEM_SPOTLIGHT);
+            PlayerDataController.GetInstance().PlusMagCount(Define.MAG_TYPE_FREE, 1);
             // マガタマカウント更新
             InitMagCount();
             // ライトアイコン初期化
@@ -844,7 +844,7 @@ public class UIManageView : MonoBehaviour
         }
 
         // ボタン音再生
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("14");
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_UI_OPEN);
 
     }
 
@@ -1020,11 +1020,11 @@ public class UIManageView : MonoBehaviour
     {
         // A help popup is shown only while its tutorial entry reads -1. Ids 1 to 5 match the
         // enemy, item, save, prohibited-area and stealth helps.
-        if( PlayerDataController.GetInstance().GetTutorialDataById( 1 ) == -1 )
+        if( PlayerDataController.GetInstance().GetTutorialDataById( Define.TUTORIAL_ENEMY ) == -1 )
         {
             GameObject prb = _pmFactory.CreatePopupTutorialHelp();
             prb.transform.SetParent(_canvasPopup.transform, false);
-            prb.GetComponent<PopupTutorialHelpView>().InitDisp(1);
+            prb.GetComponent<PopupTutorialHelpView>().InitDisp(Define.TUTORIAL_ENEMY);
         }
     }
 
@@ -1033,11 +1033,11 @@ public class UIManageView : MonoBehaviour
     /// </summary>
     public void DispPopupHelpItem()
     {
-        if (PlayerDataController.GetInstance().GetTutorialDataById(2) == -1)
+        if (PlayerDataController.GetInstance().GetTutorialDataById(Define.TUTORIAL_ITEM) == -1)
         {
             GameObject prb = _pmFactory.CreatePopupTutorialHelp();
             prb.transform.SetParent(_canvasPopup.transform, false);
-            prb.GetComponent<PopupTutorialHelpView>().InitDisp(2);
+            prb.GetComponent<PopupTutorialHelpView>().InitDisp(Define.TUTORIAL_ITEM);
         }
     }
 
@@ -1046,11 +1046,11 @@ public class UIManageView : MonoBehaviour
     /// </summary>
     public void DispPopupHelpSave()
     {
-        if (PlayerDataController.GetInstance().GetTutorialDataById(3) == -1)
+        if (PlayerDataController.GetInstance().GetTutorialDataById(Define.TUTORIAL_SAVE) == -1)
         {
             GameObject prb = _pmFactory.CreatePopupTutorialHelp();
             prb.transform.SetParent(_canvasPopup.transform, false);
-            prb.GetComponent<PopupTutorialHelpView>().InitDisp(3);
+            prb.GetComponent<PopupTutorialHelpView>().InitDisp(Define.TUTORIAL_SAVE);
         }
     }
 
@@ -1059,11 +1059,11 @@ public class UIManageView : MonoBehaviour
     /// </summary>
     public void DispPopupHelpProhibition()
     {
-        if (PlayerDataController.GetInstance().GetTutorialDataById(4) == -1)
+        if (PlayerDataController.GetInstance().GetTutorialDataById(Define.TUTORIAL_PROHIBITION) == -1)
         {
             GameObject prb = _pmFactory.CreatePopupTutorialHelp();
             prb.transform.SetParent(_canvasPopup.transform, false);
-            prb.GetComponent<PopupTutorialHelpView>().InitDisp(4);
+            prb.GetComponent<PopupTutorialHelpView>().InitDisp(Define.TUTORIAL_PROHIBITION);
         }
     }
 
@@ -1072,11 +1072,11 @@ public class UIManageView : MonoBehaviour
     /// </summary>
     public void DispPopupHelpStealth()
     {
-        if (PlayerDataController.GetInstance().GetTutorialDataById(5) == -1)
+        if (PlayerDataController.GetInstance().GetTutorialDataById(Define.TUTORIAL_STEALTH) == -1)
         {
             GameObject prb = _pmFactory.CreatePopupTutorialHelp();
             prb.transform.SetParent(_canvasPopup.transform, false);
-            prb.GetComponent<PopupTutorialHelpView>().InitDisp(5);
+            prb.GetComponent<PopupTutorialHelpView>().InitDisp(Define.TUTORIAL_STEALTH);
         }
     }
 
@@ -1089,7 +1089,7 @@ public class UIManageView : MonoBehaviour
         float ratio;
         // Uses the same divisor of 200 as InitBatterySlider; the two must change together or the
         // bar will jump when the screen is re-initialised.
-        ratio = PlayerDataController.GetInstance().BatteryGet() / 200f;
+        ratio = PlayerDataController.GetInstance().BatteryGet() / Define.BATTERY_MAX;
         _battery.GetComponent<Slider>().value = ratio;
     }
 

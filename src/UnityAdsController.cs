@@ -78,7 +78,7 @@ public class UnityAdsController : MonoBehaviour
             case ShowResult.Finished:                    //最後まで視聴した場合だけ報酬
                 Debug.Log("The ad was successfully shown.");
                 MainManageController mainMan = GameObject.Find("MainManageController").gameObject.GetComponent<MainManageController>();
-                mainMan.ExecGetMag(1, 1);
+                mainMan.ExecGetMag(Define.MAG_TYPE_FREE, 1);
                 break;
             case ShowResult.Skipped:
                 Debug.Log("The ad was skipped before reaching the end.");
