@@ -69,23 +69,23 @@ public class EndingView : MonoBehaviour {
 
         if (_nowPage - 1 < _edList.Count){
 
-            ExcelGameData.FullScreenInfo opInfo = _edList[p];
-            _msg.GetComponent<Text>().text = opInfo.message;
+            ExcelGameData.FullScreenInfo edInfo = _edList[p];
+            _msg.GetComponent<Text>().text = edInfo.message;
 
-            StartSe(opInfo.eventId);
+            StartSe(edInfo.eventId);
             
             // "none" hides the picture. Otherwise the sprite named by image is taken from the
             // atlasName atlas, and Array.Find gives null when no name matches.
-            if (opInfo.image.Equals("none"))
+            if (edInfo.image.Equals("none"))
             {
                 _edImg.SetActive(false);
             }else{
                 _edImg.SetActive(true);
                 //アトラス読込
-                Sprite[] tmpSprites = Resources.LoadAll<Sprite>("Atlas/" + opInfo.atlasName);
+                Sprite[] tmpSprites = Resources.LoadAll<Sprite>("Atlas/" + edInfo.atlasName);
 
                 //Imageへアタッチ
-                _edImg.GetComponent<Image>().sprite = System.Array.Find<Sprite>(tmpSprites, (sprite) => sprite.name.Equals(opInfo.image));
+                _edImg.GetComponent<Image>().sprite = System.Array.Find<Sprite>(tmpSprites, (sprite) => sprite.name.Equals(edInfo.image));
             }
             
             if (_nowPage == 2){

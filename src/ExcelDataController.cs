@@ -145,13 +145,12 @@ public class ExcelDataController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Gets the respawn list by identifier.
+	/// Gets the respawn list by room identifier.
 	///	ExcelGameDataのリスポーンデータId
 	/// </summary>
-	/// <returns>The respawn list by identifier.</returns>
-	public List<ExcelGameData.RespawnInfo> GetRespawnListById(int rId)
+	/// <returns>The respawn list of the room.</returns>
+	public List<ExcelGameData.RespawnInfo> GetRespawnListByRoomId(int rId)
 	{
-		// Filters respawn rows by roomId even though the parameter is named as an id.
 		List<ExcelGameData.RespawnInfo> returnList= new List<ExcelGameData.RespawnInfo>();
 		
 		foreach (ExcelGameData.RespawnInfo ev in data.respawnList) {

@@ -63,11 +63,11 @@ public class InAppPurchaseController : MonoBehaviour {
 	[SerializeField]
 	public static List<PurchaseDataClass> purList = new List<PurchaseDataClass>();
 
-	public PurchaseDataClass GetPurData(string str)
+	public PurchaseDataClass GetPurData(string productId)
 	{
 		foreach(PurchaseDataClass pur in purList)
 		{
-			if(pur.productId.Equals(str))
+			if(pur.productId.Equals(productId))
 			{
 				return pur;
 			}
@@ -335,9 +335,9 @@ public class InAppPurchaseController : MonoBehaviour {
 				{
 					// When the shop popup exists, the ad-removal button is disabled and marked
 					// sold out.
-					GameObject g = canvasPopup.transform.FindChild("PopupPurchaseMagatama/Frame/Item4").gameObject;
-					g.GetComponent<UnityEngine.UI.Button>().interactable = false;
-					g.transform.FindChild("Soldout").gameObject.GetComponent<UnityEngine.UI.Text>().enabled = true;
+					GameObject noAdsItem = canvasPopup.transform.FindChild("PopupPurchaseMagatama/Frame/Item4").gameObject;
+					noAdsItem.GetComponent<UnityEngine.UI.Button>().interactable = false;
+					noAdsItem.transform.FindChild("Soldout").gameObject.GetComponent<UnityEngine.UI.Text>().enabled = true;
 				}
 
 				PlayerDataController.GetInstance().adsSts = true;

@@ -27,7 +27,6 @@ public class MainManageController : MonoBehaviour {
     EnemyFactory _eneFactory;
     ItemFactory _itemFactory;
 
-    private static Dictionary<string, int> act;
     /* -----------------------------------------------------
      * 初回起動呼び込み
      * -----------------------------------------------------
@@ -256,16 +255,14 @@ public class MainManageController : MonoBehaviour {
 
         enemyObj.name = "Enemy_" + eneId;
 
-        List<ExcelGameData.RespawnInfo> respawnInfo = ExcelDataController.GetInstance().GetRespawnListById(PlayerDataController.GetInstance().GetCurrentRoom());
+        List<ExcelGameData.RespawnInfo> respawnInfo = ExcelDataController.GetInstance().GetRespawnListByRoomId(PlayerDataController.GetInstance().GetCurrentRoom());
 
         // dangorDis starts at 100, so points at 100 units or farther are never chosen as the
         // nearest one.
         int dangorIdx = 0;
         float dangorDis = 100f;
         for(int i = 0; i < respawnInfo.Count; i++) {
-            float dis = 0.0f;
-            ExcelGameData.RespawnInfo rInfo =  respawnInfo[i];
-            dis = Vector3.Distance (rInfo.pos, playerObj.transform.position);
+            float dis = Vector3.Distance (respawnInfo[i].pos, playerObj.transform.position);
 
             if(dangorDis > dis) {
                 dangorIdx = i;
@@ -851,11 +848,11 @@ public class MainManageController : MonoBehaviour {
                 // アイテム
                 case Define.EVENT_TYPE_ITEM:
 
-                    ExcelGameData.ItemInfo info2 = ExcelDataController.GetInstance().GetItemByItemId(info.effectId);
+                    ExcelGameData.ItemInfo itemInfo = ExcelDataController.GetInstance().GetItemByItemId(info.effectId);
 
                     // Item 99 is placed at every battery point listed for this event, each with a
                     // small tap icon. FindRoomObj can return null here and it is not checked.
-                    if(info2.itemId == Define.ITEM_BATTERY)
+                    if(itemInfo.itemId == Define.ITEM_BATTERY)
                     {
                         List<ExcelGameData.BatteryInfo> batList = ExcelDataController.GetInstance().GetBatteryListById(info.eventId);
 
@@ -863,14 +860,14 @@ public class MainManageController : MonoBehaviour {
 
                         foreach(ExcelGameData.BatteryInfo batInfo in batList)
                         {
-                            GameObject obj = _itemFactory.CreateItemObject(info2.itemId);
+                            GameObject obj = _itemFactory.CreateItemObject(itemInfo.itemId);
                             obj.name = "ItemBattery_" + batInfo.eventId;
                             GameObject rObj = FindRoomObj(batInfo.roomId);
                             
                             Debug.Log("room name:" + rObj.name);
                             
                             obj.transform.SetParent (rObj.transform, false);
-                            obj.GetComponent<ItemObjectView>().itemInfo = info2;
+                            obj.GetComponent<ItemObjectView>().itemInfo = itemInfo;
                             obj.transform.position = batInfo.pos;
                             
                             GameObject tapIconItem = _itemFactory.CreateTapIconItem(1);
@@ -885,9 +882,9 @@ public class MainManageController : MonoBehaviour {
 
                     // Items 1 to 3 sit at fixed spots. Any other item drops at one of three spots,
                     // chosen once and stored so replays and reloads reuse it.
-                    if(info2.itemId == Define.ITEM_SPOTLIGHT || info2.itemId == Define.ITEM_TRANSCEIVER || info2.itemId == Define.ITEM_STAFFROOM_KEY)
+                    if(itemInfo.itemId == Define.ITEM_SPOTLIGHT || itemInfo.itemId == Define.ITEM_TRANSCEIVER || itemInfo.itemId == Define.ITEM_STAFFROOM_KEY)
                     {
-                        GameObject rObjElem = FindRoomObj(info2.roomId);
+                        GameObject rObjElem = FindRoomObj(itemInfo.roomId);
 
                         if(null == rObjElem)
                         {
@@ -895,12 +892,12 @@ public class MainManageController : MonoBehaviour {
                         }
 
                         // チュートリアルで鍵がある場合生成しない
-                        if(!PlayerDataController.GetInstance().CheckHasItem(info2.itemId))
+                        if(!PlayerDataController.GetInstance().CheckHasItem(itemInfo.itemId))
                         {
-                            GameObject obj = _itemFactory.CreateItemObject(info2.itemId);
+                            GameObject obj = _itemFactory.CreateItemObject(itemInfo.itemId);
                             obj.transform.SetParent (rObjElem.transform, false);
-                            obj.GetComponent<ItemObjectView>().itemInfo = info2;
-                            obj.transform.position = info2.pos;
+                            obj.GetComponent<ItemObjectView>().itemInfo = itemInfo;
+                            obj.transform.position = itemInfo.pos;
 
                             GameObject tapIconItem = _itemFactory.CreateTapIconItem(2);
                             tapIconItem.transform.SetParent (obj.transform, false);
@@ -911,18 +908,18 @@ public class MainManageController : MonoBehaviour {
                     else
                     {
                         // ランダム対象アイテム
-                        int dropIdx = PlayerDataController.GetInstance().GetItemPosIdxList(info2.itemId);
+                        int dropIdx = PlayerDataController.GetInstance().GetItemPosIdxList(itemInfo.itemId);
 
                         if(dropIdx == -1)
                         {
                             // インデックス保持されてなかったら生成
                             dropIdx = UnityEngine.Random.Range (0, 3);
-                            PlayerDataController.GetInstance().SetItemPosIdxList(info2.itemId, dropIdx);
+                            PlayerDataController.GetInstance().SetItemPosIdxList(itemInfo.itemId, dropIdx);
 
-                            Debug.Log("itemid:" + info2.itemId + " idx:" + dropIdx);
+                            Debug.Log("itemid:" + itemInfo.itemId + " idx:" + dropIdx);
                         }
 
-                        ExcelGameData.ItemDropInfo dropInfo = ExcelDataController.GetInstance().GetItemDropByItemAndIdx(info2.itemId, dropIdx);
+                        ExcelGameData.ItemDropInfo dropInfo = ExcelDataController.GetInstance().GetItemDropByItemAndIdx(itemInfo.itemId, dropIdx);
 
                         GameObject rObjD = FindRoomObj(dropInfo.roomId);
                         
@@ -936,9 +933,9 @@ public class MainManageController : MonoBehaviour {
                         {
                             GameObject obj = _itemFactory.CreateItemObject(dropInfo.itemId);
                             obj.transform.SetParent (rObjD.transform, false);
-                            // info2 is used here, so the item keeps its own data even when the
+                            // itemInfo is used here, so the item keeps its own data even when the
                             // drop table row is different.
-                            obj.GetComponent<ItemObjectView>().itemInfo = info2;
+                            obj.GetComponent<ItemObjectView>().itemInfo = itemInfo;
                             obj.transform.position = dropInfo.pos;
                             
                             GameObject tapIconItem = _itemFactory.CreateTapIconItem(1);
@@ -1326,9 +1323,9 @@ public class MainManageController : MonoBehaviour {
      * マガジンをゲットしたときの処理
      * -----------------------------------------------------
      */
-    public void ExecGetMag(int type, int ma)
+    public void ExecGetMag(int type, int cnt)
     {
-        PlayerDataController.GetInstance().PlusMagCount(type, ma);
+        PlayerDataController.GetInstance().PlusMagCount(type, cnt);
 
         // マガジンカウント更新
         canvasUI.GetComponent<UIManageView>().InitMagCount();

@@ -332,7 +332,7 @@ public class PopupConfigView : PopupBaseView
 	/// </summary>
 	public void FinishedAnimationBlackFadeIn(){
 		SaveLoadController.GetInstance().AutoSave();
-		// The argument false is passed to BackTitleScreen as it stands.
+		// false keeps the auto save that was just written.
 		_mmc.BackTitleScreen(false);
 	}
 }

@@ -18,11 +18,11 @@ public class PopupTutorialView : PopupBaseView {
     }
 
     /// <summary>
-    /// If true, another popup will follow, so the first-play guidance and the tips are skipped on
-    /// close.
+    /// True when the popup is shown again from the config, so the first-play guidance and the tips
+    /// are skipped on close.
     /// </summary>
-    public void InitDisp(bool b) {
-        _popupDisp = b;
+    public void InitDisp(bool popupDisp) {
+        _popupDisp = popupDisp;
     }
 
     /**

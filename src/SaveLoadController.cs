@@ -215,14 +215,14 @@ public class SaveLoadController : MonoBehaviour
         pd.movieRecovTimeStr = PlayerDataController.GetInstance().movieRecovTime.ToString("yyyy/MM/dd HH:mm:ss"); // 動画回復時間
         pd.tutorialData = PlayerDataController.GetInstance().GetTutorialDataAll(); //チュートリアルデータ
         Dictionary<int, object> dictTemp = PlayerDataController.GetInstance().GetConfigDataAll();
-        Dictionary<string, string> dictTemp2 = new Dictionary<string, string>();
+        Dictionary<string, string> dictConf = new Dictionary<string, string>();
         foreach (KeyValuePair<int, object> p in dictTemp) {
             // Values become text via ToString, so bools become "True"/"False" and the float uses
             // the current culture's number format.
-            dictTemp2.Add(p.Key.ToString(), p.Value.ToString());
+            dictConf.Add(p.Key.ToString(), p.Value.ToString());
         }
 
-        SaveData.Serialization<string, string> serial = new SaveData.Serialization<string, string>(dictTemp2);
+        SaveData.Serialization<string, string> serial = new SaveData.Serialization<string, string>(dictConf);
         serial.OnBeforeSerialize();
         string jsonTemp = JsonUtility.ToJson(serial);
         pd.configData = jsonTemp; //コンフィグデータ

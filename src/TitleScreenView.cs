@@ -177,8 +177,7 @@ public class TitleScreenView : MonoBehaviour {
      * googleレビュー押下
      */
     public void ClickReview() {
-        string url = string.Empty;
-        url = "market://details?id=com.example.app";
+        string url = "market://details?id=com.example.app";
         Debug.Log("url:" + url);
         Application.OpenURL(url);
     }

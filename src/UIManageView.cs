@@ -207,12 +207,10 @@ public class UIManageView : MonoBehaviour
         {
             _battery.SetActive(true);
 
-            float ratio;
             // Battery is shown as a fraction of 200, so a stored value of 150 gives a slider value
             // of 0.75. Values above 200 or below 0 are passed straight to the Slider, which clamps
             // them to its own range.
-            ratio = PlayerDataController.GetInstance().BatteryGet() / Define.BATTERY_MAX;
-            _battery.GetComponent<Slider>().value = ratio;
+            _battery.GetComponent<Slider>().value = PlayerDataController.GetInstance().BatteryGet() / Define.BATTERY_MAX;
         }
     }
 
@@ -338,7 +336,7 @@ public class UIManageView : MonoBehaviour
             _questText.SetActive(true);
 
             // チャプターごとの終了時刻のリスト
-            List<string> recovTimeList = new List<string>() { "01:00", "02:00", "03:00", "04:00", "05:00", "06:00", "00:00" };
+            List<string> chapterEndTimeList = new List<string>() { "01:00", "02:00", "03:00", "04:00", "05:00", "06:00", "00:00" };
 
             // 時間ロジック取得
             _tmc = GameObject.Find("MainManageController").gameObject.GetComponent<TimeManageController>();
@@ -346,30 +344,30 @@ public class UIManageView : MonoBehaviour
             int chapter = _tmc.GetChapter() - 1;
 
             // chapter is zero-based here. Values 0 to 5 index the first six entries of
-            // recovTimeList, and anything of 6 or more shows the escape goal instead. The seventh
+            // chapterEndTimeList, and anything of 6 or more shows the escape goal instead. The seventh
             // entry is never reached by this branch, and a chapter below 1 would give a negative
             // index and throw.
             if (6 > chapter)
             {
                 // イベントリスト取得
-                List<ExcelGameData.ItemInfo> _eventList = ExcelDataController.GetInstance().GetItemListByGetEvent( chapter + 1 );
+                List<ExcelGameData.ItemInfo> itemList = ExcelDataController.GetInstance().GetItemListByGetEvent( chapter + 1 );
                 // The goal switches to "survive" once exactly four items for this chapter's event
                 // are held. A count above four falls into the else branch, and its remaining count
                 // would go negative.
-                if (4 == PlayerDataController.GetInstance().GetHasItemCountByEventId(_eventList))
+                if (4 == PlayerDataController.GetInstance().GetHasItemCountByEventId(itemList))
                 {
                     _questText.transform.FindChild("Number").gameObject.SetActive(false);
-                    _questText.GetComponent<Text>().text = recovTimeList[chapter] + " まで生存すること";
+                    _questText.GetComponent<Text>().text = chapterEndTimeList[chapter] + " まで生存すること";
                 }
                 else
                 {
                     _questText.transform.FindChild("Number").gameObject.SetActive(true);
                     // The run of spaces after "あと" leaves a gap where the separate "Number" child
                     // text is drawn. Changing the spacing moves the number out of place.
-                    _questText.GetComponent<Text>().text = recovTimeList[chapter] + " までにアイテムを４個入手\nあと            個";
+                    _questText.GetComponent<Text>().text = chapterEndTimeList[chapter] + " までにアイテムを４個入手\nあと            個";
                     // Remaining items equal 4 minus the items held. For example, holding 1 item
                     // shows 3.
-                    _questText.transform.FindChild("Number").gameObject.GetComponent<Text>().text = (4 - PlayerDataController.GetInstance().GetHasItemCountByEventId(_eventList)).ToString();
+                    _questText.transform.FindChild("Number").gameObject.GetComponent<Text>().text = (4 - PlayerDataController.GetInstance().GetHasItemCountByEventId(itemList)).ToString();
                 }
             }
             else
@@ -513,12 +511,12 @@ public class UIManageView : MonoBehaviour
         // message is used, and str is ignored.
         if( true == imp )
         {
-            _newMsg.GetComponent<Image>().sprite = Array.Find(sp, count => count.name.Equals("game_alert_map"));
+            _newMsg.GetComponent<Image>().sprite = Array.Find(sp, sprite => sprite.name.Equals("game_alert_map"));
             _newMsg.transform.FindChild("Text").gameObject.GetComponent<Text>().text = str;
         }
         else
         {
-            _newMsg.GetComponent<Image>().sprite = Array.Find(sp, count => count.name.Equals("game_alert"));
+            _newMsg.GetComponent<Image>().sprite = Array.Find(sp, sprite => sprite.name.Equals("game_alert"));
             _newMsg.transform.FindChild("Text").gameObject.GetComponent<Text>().text = "アイテムと<color=red>マガタマ</color>を１個\n入手しました\nリストで確認できます";
         }
         _newMsg.SetActive(st);
@@ -1086,11 +1084,9 @@ public class UIManageView : MonoBehaviour
     /// </summary>
     public void UpdateBatterySlider()
     {
-        float ratio;
         // Uses the same divisor of 200 as InitBatterySlider; the two must change together or the
         // bar will jump when the screen is re-initialised.
-        ratio = PlayerDataController.GetInstance().BatteryGet() / Define.BATTERY_MAX;
-        _battery.GetComponent<Slider>().value = ratio;
+        _battery.GetComponent<Slider>().value = PlayerDataController.GetInstance().BatteryGet() / Define.BATTERY_MAX;
     }
 
     /// <summary>
