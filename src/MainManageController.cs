@@ -99,8 +99,8 @@ public class MainManageController : MonoBehaviour {
         float camSen = (float) PlayerDataController.GetInstance().GetConfigData(Define.CONFIG_KEY_CAMERA);
         MouseLook cam = playerObj.GetComponent<FirstPersonControllerEx>().m_MouseLook;
 
-        cam.XSensitivity = camSen * 5.0f;
-        cam.YSensitivity = camSen * 1.5f;
+        cam.XSensitivity = camSen * Define.CONFIG_CAMERA_SENSE_DOUBLE_X;
+        cam.YSensitivity = camSen * Define.CONFIG_CAMERA_SENSE_DOUBLE_Y;
 
         // When config 4 is on, the sign of the vertical sensitivity is flipped, which inverts
         // looking up and down.

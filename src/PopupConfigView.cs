@@ -157,8 +157,8 @@ public class PopupConfigView : PopupBaseView
 		// Sensitivity is derived from the slider value and is not stored. A value of 2.0 gives X =
 		// 10.0 and Y = 3.0, or Y = -3.0 when config slot 4 (invert) is on. Because both axes are
 		// rebuilt from val each time, a repeated value does not compound the invert.
-		mouseLook.XSensitivity = val*5.0f;
-		mouseLook.YSensitivity = val*1.5f;
+		mouseLook.XSensitivity = val*Define.CONFIG_CAMERA_SENSE_DOUBLE_X;
+		mouseLook.YSensitivity = val*Define.CONFIG_CAMERA_SENSE_DOUBLE_Y;
 		if((bool)PlayerDataController.GetInstance().GetConfigData(Define.CONFIG_KEY_INVERT)){
 			mouseLook.YSensitivity = mouseLook.YSensitivity * -1;
 		}
