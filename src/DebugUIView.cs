@@ -134,7 +134,8 @@ public class DebugUIView : MonoBehaviour {
     }
 
     /// <summary>
-    /// A ch of 1 to 6 sets playTime to one second past that chapter's start, so 3 gives 1801. Any other value gives 1.
+    /// A ch of 1 to 6 sets playTime to one second past that chapter's start, so 3 gives 1801. Any
+    /// other value gives 1.
     /// </summary>
     public void ChangePlayTime(int ch)
     {

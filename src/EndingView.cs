@@ -106,7 +106,8 @@ public class EndingView : MonoBehaviour {
 
     void StartSe(int eId)
     {
-        // SE_APPEAR_ENEMY plays only on page 4 of ending 1, page 3 of ending 2 and page 5 of ending 3.
+        // SE_APPEAR_ENEMY plays only on page 4 of ending 1, page 3 of ending 2 and page 5 of
+        // ending 3.
         if(eId == Define.FULLSCREEN_EVENT_ED_BEST && _nowPage == 4){
             SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(Define.SE_APPEAR_ENEMY, 0);
         }else if(eId == Define.FULLSCREEN_EVENT_ED_NORMAL && _nowPage == 3){
